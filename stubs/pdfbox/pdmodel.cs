@@ -40,27 +40,33 @@ namespace org.apache.pdfbox.pdmodel
         public static PDDocument load(string path)
         {
             bool encrypted = false;
+            PdfSharp.Pdf.PdfDocument document = null;
             try
             {
-                return new PDDocument(PdfReader.Open(path, PdfDocumentOpenMode.Modify, args =>
+                // PDFsharp asks for the owner password to change an encrypted file; giving none
+                // makes it return null.
+                document = PdfReader.Open(path, PdfDocumentOpenMode.Modify, args =>
                 {
                     encrypted = true;
                     args.Abort = true;
-                }), null);
+                });
             }
             catch (Exception) when (encrypted)
             {
-                PdfSharp.Pdf.PdfDocument readOnly;
-                try
-                {
-                    readOnly = PdfReader.Open(path, PdfDocumentOpenMode.ReadOnly);
-                }
-                catch (PdfReaderException)
-                {
-                    readOnly = new PdfSharp.Pdf.PdfDocument();
-                }
-                return new PDDocument(readOnly, new PDEncryptionDictionary(readPermissions(File.ReadAllBytes(path))));
             }
+            if (!encrypted)
+            {
+                return new PDDocument(document, null);
+            }
+            try
+            {
+                document = PdfReader.Open(path, PdfDocumentOpenMode.ReadOnly);
+            }
+            catch (PdfReaderException)
+            {
+                document = new PdfSharp.Pdf.PdfDocument();
+            }
+            return new PDDocument(document, new PDEncryptionDictionary(readPermissions(File.ReadAllBytes(path))));
         }
 
         /// <summary>The /P entry of the encryption dictionary, which is never encrypted itself.</summary>
