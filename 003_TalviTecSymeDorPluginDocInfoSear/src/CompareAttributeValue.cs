@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Xdw = TalviTec.SymeDor.Toolkit;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoSearch
 {
