@@ -33,6 +33,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         public const byte MOD_CSV       = 7;
         public const byte MOD_LOGT      = 8;
         public const byte MOD_PLUGIN    = 9;
+        public const byte MOD_PLG_DIS   = 10;   // 文書情報検索プラグイン
+        public const byte MOD_DETAIL_DOCCONT = MOD_DOCCONT;
 
         // 返却元
         public const byte TYPE_NONE     = 0;
@@ -48,6 +50,9 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         public const byte TYPE_CDS      = 6;
         public const byte TYPE_DSKCNT   = 7;
         public const byte TYPE_WIN      = 8;
+        public const byte TYPE_DOC_CRIT = 9;    // 文書処理（種別不明・重大）
+        public const byte TYPE_DOC_XDW  = 10;   // SymeDor文書
+        public const byte TYPE_DOC_PDF  = 11;   // PDF文書
 
         // その他
         public const int API_NONE       = 0;
