@@ -13,6 +13,8 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 
 namespace DravoNor.FB.SymeDor.Toolkit
 {
@@ -331,19 +333,10 @@ namespace DravoNor.FB.SymeDor.Toolkit
             {
                 return FILE_EXISTS;
             }
-            DeskPage page = new DeskPage { Image = File.ReadAllBytes(imagePath) };
+            DeskPage page = new DeskPage();
             try
             {
-                using (Image image = Image.FromFile(imagePath))
-                {
-                    page.ImageFormat = new ImageFormatConverter().ConvertToString(image.RawFormat).ToLowerInvariant();
-                    page.Width = image.Width;
-                    page.Height = image.Height;
-                    page.DpiX = (int)Math.Round(image.HorizontalResolution);
-                    page.DpiY = (int)Math.Round(image.VerticalResolution);
-                    page.Depth = Image.GetPixelFormatSize(image.PixelFormat);
-                    page.Color = page.Depth > 8 ? 1 : 0;
-                }
+                setImage(page, File.ReadAllBytes(imagePath));
             }
             catch (Exception)
             {
@@ -354,19 +347,70 @@ namespace DravoNor.FB.SymeDor.Toolkit
             return save(doc, outputPath);
         }
 
-        /// <summary>Recognizes the image of page <paramref name="page"/> (1 = first) with tesseract and stores the text on the page.</summary>
-        public static int XDW_ApplyOcr(XDW_DOCUMENT_HANDLE handle, int page, int ocrEngine, XDW_OCR_OPTION_V9 option)
+        /// <summary>
+        /// Creates a document from an image PDF (read with PDFsharp): one page for each PDF page,
+        /// holding the page's largest image (JPEG as it is, 8-bit RGB or gray pixels as PNG).
+        /// </summary>
+        public static int XDW_CreateXdwFromImagePdfFile(string pdfPath, string outputPath)
         {
-            if (option == null)
+            if (string.IsNullOrEmpty(pdfPath) || string.IsNullOrEmpty(outputPath))
             {
                 return INVALIDARG;
             }
-            DeskPage p;
-            int ret = getPage(handle, page, true, out p);
-            if (ret != 0)
+            if (!File.Exists(pdfPath))
             {
-                return ret;
+                return FILE_NOT_FOUND;
             }
+            if (File.Exists(outputPath))
+            {
+                return FILE_EXISTS;
+            }
+            DeskDocument doc = new DeskDocument { Kind = kindOf(outputPath) };
+            try
+            {
+                using (PdfDocument pdf = PdfReader.Open(pdfPath, PdfDocumentOpenMode.Import))
+                {
+                    foreach (PdfPage pdfPage in pdf.Pages)
+                    {
+                        doc.Pages.Add(pageOf(pdfPage));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return BAD_FORMAT;
+            }
+            return save(doc, outputPath);
+        }
+
+        /// <summary>
+        /// Recognizes the images of the first <paramref name="pages"/> pages with tesseract and
+        /// stores the text on each page (in memory, until the document is saved).
+        /// </summary>
+        public static int XDW_ApplyOcr(XDW_DOCUMENT_HANDLE handle, int pages, int ocrEngine, XDW_OCR_OPTION_V9 option)
+        {
+            if (option == null || pages < 1)
+            {
+                return INVALIDARG;
+            }
+            for (int page = 1; page <= pages; page++)
+            {
+                DeskPage p;
+                int ret = getPage(handle, page, true, out p);
+                if (ret == 0)
+                {
+                    ret = ocr(p, option);
+                }
+                if (ret != 0)
+                {
+                    return ret;
+                }
+            }
+            return 0;
+        }
+
+        private static int ocr(DeskPage p, XDW_OCR_OPTION_V9 option)
+        {
             if (p.Image.Length == 0)
             {
                 return INVALID_OPERATION;
@@ -599,7 +643,76 @@ namespace DravoNor.FB.SymeDor.Toolkit
             }
         }
 
-        private static string kindOf(string path)
+        /// <summary>Sets a page's image and reads its size, resolution and depth from it.</summary>
+        private static void setImage(DeskPage page, byte[] bytes)
+        {
+            using (Image image = Image.FromStream(new MemoryStream(bytes)))
+            {
+                page.ImageFormat = new ImageFormatConverter().ConvertToString(image.RawFormat).ToLowerInvariant();
+                page.Width = image.Width;
+                page.Height = image.Height;
+                page.DpiX = (int)Math.Round(image.HorizontalResolution);
+                page.DpiY = (int)Math.Round(image.VerticalResolution);
+                page.Depth = Image.GetPixelFormatSize(image.PixelFormat);
+                page.Color = page.Depth > 8 ? 1 : 0;
+            }
+            page.Image = bytes;
+        }
+
+        private static DeskPage pageOf(PdfPage pdfPage)
+        {
+            DeskPage page = new DeskPage();
+            PdfDictionary xobjects = pdfPage.Resources.Elements.GetDictionary("/XObject");
+            PdfDictionary image = null;
+            foreach (string key in xobjects == null ? new string[0] : xobjects.Elements.Keys)
+            {
+                PdfDictionary x = xobjects.Elements.GetDictionary(key);
+                if (x != null && x.Elements.GetName("/Subtype") == "/Image"
+                    && (image == null || x.Elements.GetInteger("/Width") * x.Elements.GetInteger("/Height") > image.Elements.GetInteger("/Width") * image.Elements.GetInteger("/Height")))
+                {
+                    image = x;
+                }
+            }
+            if (image == null)
+            {
+                return page;
+            }
+            int width = image.Elements.GetInteger("/Width");
+            int height = image.Elements.GetInteger("/Height");
+            if (image.Elements.GetName("/Filter") == "/DCTDecode")
+            {
+                setImage(page, image.Stream.Value);
+            }
+            else
+            {
+                bool gray = image.Elements.GetName("/ColorSpace") == "/DeviceGray";
+                if (image.Elements.GetInteger("/BitsPerComponent") != 8 || (!gray && image.Elements.GetName("/ColorSpace") != "/DeviceRGB"))
+                {
+                    return page;
+                }
+                byte[] pixels = image.Stream.UnfilteredValue;
+                using (Bitmap bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+                using (MemoryStream png = new MemoryStream())
+                {
+                    int n = gray ? 1 : 3;
+                    for (int y = 0; y < height; y++)
+                    {
+                        for (int x = 0; x < width; x++)
+                        {
+                            int i = (y * width + x) * n;
+                            bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb(pixels[i], pixels[i + n / 2], pixels[i + n - 1]));
+                        }
+                    }
+                    bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    setImage(page, png.ToArray());
+                }
+            }
+            page.DpiX = (int)Math.Round(width / pdfPage.Width.Inch);
+            page.DpiY = (int)Math.Round(height / pdfPage.Height.Inch);
+            return page;
+        }
+
+                private static string kindOf(string path)
         {
             string ext = Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
             return ext == "xbd" || ext == "xct" ? ext : "xdw";
