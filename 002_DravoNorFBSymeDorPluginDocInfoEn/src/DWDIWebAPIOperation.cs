@@ -1,12 +1,9 @@
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Origin;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.PFOperate;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Security.Cryptography;
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.AuthenticationEmbedded;
 using System.IO;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
@@ -14,14 +11,12 @@ using System.Globalization;
 
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
 
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes.PFOperate;
 using System.Reflection;
 
 using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Threading;
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes.WFOperate;
 
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
 {
@@ -810,9 +805,9 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
         /// <param name="isContinue"></param>
         public void TransferFile(uint transferredSize, ref bool isContinue)
         {
-            // This is called during file transfer and passes isStop back unchanged. CancelSoap
-            // sets isStop for PushFile.
-            isContinue = isStop;
+            // This is called during file transfer; the transfer goes on until CancelSoap sets
+            // isStop for PushFile.
+            isContinue = !isStop;
         }
 
         /// <summary>

@@ -3,8 +3,6 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
   using System.Globalization;
   using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
 
-  using dwwebapidwdiwf;
-
   /// <summary>
   /// WebAPIを使用した、ログインの処理を行うクラスです。
   /// </summary>

@@ -2,8 +2,6 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
 {
   using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
 
-  using dwwebapidwdiwf;
-
   /// <summary>
   /// WebAPIを使用した、ログアウトの処理を行うクラスです。
   /// </summary>

@@ -7,7 +7,6 @@ using DravoNor.FB.SymeDor.ExtendedFolder.WorkingFolder;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Common;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIForms;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Languages;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel.Classes;
