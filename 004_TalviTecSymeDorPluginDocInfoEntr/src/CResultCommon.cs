@@ -1,5 +1,4 @@
 using System;
-using AxDESKCTRLLib;
 using System.Windows.Forms;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
@@ -175,6 +174,32 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         public const byte MOD_CSV = 7;
         public const byte MOD_LOGT = 8;
         public const byte MOD_PLUGIN = 9;
+
+        // モジュールコードに設定する値の定義です。
+        public const byte MSG_MF = MOD_MAINFORM;
+        public const byte MSG_FM = MOD_FUNCCONT;
+        public const byte MSG_DOCCONT = MOD_DOCCONT;
+        #endregion
+
+        #region ■■■ エラー種類の定義 ■■■ 
+
+        // 種類コードに設定する値の定義です。ERR_NONE はエラーなしです。
+        public const byte ERR_NONE = TYPE_NONE;
+        public const byte ERR_CRITICAL = TYPE_LOCAL;
+        public const byte ERR_CRITICAL_XDW = TYPE_DWAPI;
+        public const byte ERR_CRITICAL_PDF = TYPE_PDFAPI;
+        public const byte MODID_COMMON = TYPE_LOCAL;
+        public const byte MODID_USERCONF = TYPE_FILE;
+
+        // 詳細コードに設定する処理結果の定義です(CResultUC の詳細コードと同じ値)。
+        public enum RESULT
+        {
+            RET_FAIL = CResultUC.DETAIL_UNKNOWN,
+            RET_ARGUMENT_ERROR = CResultUC.DETAIL_INVARG,
+            RET_COMMON_FAIL = CResultUC.DETAIL_XML_READ,
+            RET_FILE_NOT_FOUND = CResultUC.DETAIL_FILE_READ,
+            RET_PATH_NOT_FOUND = CResultUC.DETAIL_FILE_WRITE,
+        }
         #endregion
 
         #region ■■■ エラー発生モジュール情報の定義 ■■■ 

@@ -65,6 +65,19 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 
         #endregion
 
+        #region 種類・詳細コード定義
+
+        /// <summary> SEVERITY_ERROR (文書によらないエラーの種類コード) </summary>
+        public const byte SEVERITY_ERROR = CResultCommon.ERR_CRITICAL;
+
+        /// <summary> SEVERITY_FATAL (XDW 作成のエラーの種類コード) </summary>
+        public const byte SEVERITY_FATAL = CResultCommon.ERR_CRITICAL_XDW;
+
+        /// <summary> FACILITY_COMMON (引数エラーの詳細コード) </summary>
+        public const byte FACILITY_COMMON = DETAIL_INVARG;
+
+        #endregion
+
         /// <summary>
         /// 結果コードを作成します
         /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using DWDIDocCreation;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 {

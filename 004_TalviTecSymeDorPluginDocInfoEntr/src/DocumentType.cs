@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TalviTec.SymeDor.Plugin.DocInfoEntry.Properties;
-using XdwApiLib;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 {

@@ -1,5 +1,3 @@
-using DWDIDocCreation;
-
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using TalviTec.SymeDor.Toolkit;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 {

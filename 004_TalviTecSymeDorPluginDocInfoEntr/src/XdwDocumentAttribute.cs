@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviTec.SymeDor.Toolkit;
 
 using TalviTec.SymeDor.Plugin.DocInfoEntry.Common;
 

@@ -45,7 +45,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch.Common
                 // Combine returns file unchanged when it is already rooted, as GetFiles results
                 // are here.
                 string filePath = System.IO.Path.Combine(Path, file);
-                char[] pFileName = filePath.ToCharArray();
+                char[] pFileName = (filePath + "\0").ToCharArray();
 
                 fixed (char* lpDeletePath = pFileName)
                 {

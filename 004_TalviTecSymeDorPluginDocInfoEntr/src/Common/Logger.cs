@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using System.Runtime.InteropServices;
+using TextWriter = TalviTec.SymeDor.Plugin.DocInfoSearch.Common.TextWriter;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Common
 {

@@ -536,7 +536,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Common
     /// File deletion through the native wrapper. Wildcards are only allowed under the application
     /// data folder.
     /// </summary>
-    internal class FileCtrl
+    internal partial class FileCtrl
     {
         /// <summary>
         /// ファイル削除
@@ -577,9 +577,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Common
             // because the second argument is rooted.
             foreach (string it in System.IO.Directory.GetFiles(DirectoryPath, SearchPath))
             {
-                // The char array has no terminating zero appended, so the wrapper receives the
-                // path without a trailing null.
-                char[] FilePathC = System.IO.Path.Combine(DirectoryPath, it).ToCharArray();
+                // The wrapper reads the path up to its terminating zero.
+                char[] FilePathC = (System.IO.Path.Combine(DirectoryPath, it) + "\0").ToCharArray();
                 fixed (char* pFilePath = FilePathC)
                 {
                     Res = pWrapper.Wrap_DeleteFile(pFilePath);
