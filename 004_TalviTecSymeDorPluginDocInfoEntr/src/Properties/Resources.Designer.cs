@@ -381,7 +381,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  文書の種類 に類似した文字列を検索します。
+        ///  %s ※登録プロパティで優先される項目です に類似した文字列を検索します。
         ///</summary>
         internal static string documentType {
             get {
