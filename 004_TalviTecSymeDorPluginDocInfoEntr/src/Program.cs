@@ -9,6 +9,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry {
 
     using Microsoft.Win32;
     using System.Diagnostics;
+    using AppLicense = global::TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense;
 
     /// <summary>
     /// SymeDor文書情報入力ダイアログを起動します。
