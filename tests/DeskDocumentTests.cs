@@ -112,6 +112,27 @@ namespace Tests
         }
 
         /// <summary>
+        /// A file that is not a desk document is reported unreadable, not taken for unprotected:
+        /// DocInfoSearch refuses it and DocInfoEntry gives its read error instead of a preview.
+        /// </summary>
+        [Fact]
+        public void UnreadableDocumentIsReported()
+        {
+            string path = Path.Combine(this.dir, "other.xdw");
+            File.WriteAllText(path, "%PDF-1.4\n");
+
+            Assert.NotEqual(0UL, new SearchController().SetOriginalDocument(path));
+
+            var entry = new CDocumentController();
+            entry.SetOriginalDocuments(new List<string> { path }, true);
+            string preview = null;
+            ulong result = entry.GetPreviewDocument(0, ref preview);
+            Assert.NotEqual(0UL, result);
+            Assert.Equal(string.Empty, preview);
+            Assert.Equal(unchecked((int)0x8007000B), CResultCommon.GetApiCode(result)); // BAD_FORMAT
+        }
+
+        /// <summary>
         /// An image becomes a one-page document whose OCR text (tesseract) is read back, and the
         /// temporary document is removed.
         /// </summary>

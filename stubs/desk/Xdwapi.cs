@@ -435,6 +435,8 @@ namespace DravoNor.FB.SymeDor.Toolkit
                     RedirectStandardError = true,
                     StandardOutputEncoding = Encoding.UTF8
                 };
+                // One page is small work; tesseract's own threads only wait on each other when the machine is busy.
+                psi.EnvironmentVariables["OMP_THREAD_LIMIT"] = "1";
                 using (Process process = Process.Start(psi))
                 {
                     process.ErrorDataReceived += (s, e) => { };
