@@ -28,7 +28,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// <summary>Documents given at start, in order.</summary>
         private List<string> orgFiles = new List<string>();
 
-        /// <summary>Folder for the operation log; empty when no log is written.</summary>
+        /// <summary>Folder for the operation log.</summary>
         private string userLogFolder = string.Empty;
 
         #endregion フィールド
@@ -136,19 +136,17 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             this.userConfigration.ReadButtonInformation(cloneName);
 
             ulong result = 0;
-            this.userLogFolder = this.userConfigration.Config.StrUserLogOputPath;
-            if (!string.IsNullOrEmpty(this.userLogFolder))
+            // The operation log goes to the set folder, else to the product's own log folder.
+            string logFolder = this.userConfigration.Config.StrUserLogOputPath;
+            this.userLogFolder = string.IsNullOrEmpty(logFolder) ? ConstData.LogPath : logFolder;
+            try
             {
-                try
-                {
-                    Directory.CreateDirectory(this.userLogFolder);
-                }
-                catch (Exception e)
-                {
-                    // The operation log then goes to the product's own log folder.
-                    this.userLogFolder = ConstData.LogPath;
-                    result = fmResult(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOG, CResultFM.DETAIL_INIT_USERLOG, CResultFM.RESULT_USERLOG_PATH_WARN, e);
-                }
+                Directory.CreateDirectory(this.userLogFolder);
+            }
+            catch (Exception e)
+            {
+                result = fmResult(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOG, CResultFM.DETAIL_INIT_USERLOG, CResultFM.RESULT_USERLOG_PATH_WARN, e);
+                this.userLogFolder = ConstData.LogPath;
             }
 
             if (CResultCommon.IsErr(this.DocumentController.SetOriginalDocuments(this.orgFiles, this.userConfigration.Config.NotPreviewDocument)))
@@ -297,14 +295,11 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             DevLog.WriteRegistrationResultRaw(info);
 
-            if (!string.IsNullOrEmpty(this.userLogFolder))
+            List<string> headers = new List<string> { "Result", "FileName", "DocumentType", "OutputFolder", "User", "Error" };
+            List<string> data = new List<string> { info.Result, info.fileName, documentTypeName, info.OutputFolderPath, this.getUserName(), info.errorMsg };
+            if (Logger.Operation(this.userLogFolder, headers, data) != 0 && result == 0)
             {
-                List<string> headers = new List<string> { "Result", "FileName", "DocumentType", "OutputFolder", "User", "Error" };
-                List<string> data = new List<string> { info.Result, info.fileName, documentTypeName, info.OutputFolderPath, this.getUserName(), info.errorMsg };
-                if (Logger.Operation(this.userLogFolder, headers, data) != 0 && result == 0)
-                {
-                    result = fmResult(CResultCommon.LEVEL_WARN, CResultCommon.TYPE_LOG, CResultFM.DETAIL_REGIST_PROP, CResultFM.RESULT_WRITE_USERLOG_ERROR, this.userLogFolder);
-                }
+                result = fmResult(CResultCommon.LEVEL_WARN, CResultCommon.TYPE_LOG, CResultFM.DETAIL_REGIST_PROP, CResultFM.RESULT_WRITE_USERLOG_ERROR, this.userLogFolder);
             }
             return result;
         }
