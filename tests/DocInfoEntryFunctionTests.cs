@@ -8,9 +8,19 @@ namespace Tests
     using Xunit;
 
     /// <summary>
+    /// Runs alone: the tests set the program's settings paths, and registration ends the desk
+    /// toolkit's session (its document handles) for the whole process.
+    /// </summary>
+    [CollectionDefinition("DocInfoEntry functions", DisableParallelization = true)]
+    public class DocInfoEntryFunctionCollection
+    {
+    }
+
+    /// <summary>
     /// DocInfoEntry's verbs as Program.Main runs them through CFunctionManager: button import,
     /// button delete and one-step registration. Each test has its own settings folder.
     /// </summary>
+    [Collection("DocInfoEntry functions")]
     public class DocInfoEntryFunctionTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "dwdi-" + Guid.NewGuid().ToString("N"));
