@@ -63,6 +63,19 @@ namespace Tests
         }
 
         /// <summary>
+        /// Without its licence library and with no trial start recorded, the licence check that
+        /// DocInfoEntry shares with DocInfoSearch reports a mode the program refuses to start in.
+        /// </summary>
+        [Fact]
+        public void LicenceCheckRefusesWithoutLicenceLibrary()
+        {
+            using (var licence = new TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense())
+            {
+                Assert.Equal(TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense.LicenseMode.Unexpected, licence.CurrentMode);
+            }
+        }
+
+        /// <summary>
         /// Tabs, line breaks and other control characters are found and removed; other text,
         /// full-width characters included, is kept.
         /// </summary>
