@@ -170,7 +170,7 @@ namespace java.util
         }
 
         /// <summary>The time as a local .NET DateTime (used when it is written into a PDF).</summary>
-        public DateTime ToDateTime()
+        internal DateTime ToDateTime()
         {
             return utc.ToLocalTime();
         }
