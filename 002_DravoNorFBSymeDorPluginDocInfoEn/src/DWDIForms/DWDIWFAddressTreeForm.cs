@@ -50,7 +50,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIForms
             AcceptButton = okButton;
 
             Button cancelButton = new Button();
-            cancelButton.Text = DWDIWFResource.CancelButton;
+            cancelButton.Text = DWDIWFResource.SelectCancelButton;
             cancelButton.SetBounds(268, 362, 80, 26);
             cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             cancelButton.DialogResult = DialogResult.Cancel;
