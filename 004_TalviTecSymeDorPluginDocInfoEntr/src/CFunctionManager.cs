@@ -45,6 +45,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// </summary>
         public CDocumentController DocumentController { get; private set; }
 
+        /// <summary>
+        /// Documents to register (the supported ones given at start), in order.
+        /// </summary>
+        public IList<string> OrgFiles
+        {
+            get { return this.orgFiles.AsReadOnly(); }
+        }
+
         #endregion プロパティ
 
         #region コンストラクタ
