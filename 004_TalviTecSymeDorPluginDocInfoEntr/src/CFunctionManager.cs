@@ -176,7 +176,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 string message = CResultCommon.GetIndicateMessage(result);
                 try
                 {
-                    File.WriteAllText(Path.Combine(groupPath, errorFileName), message, Encoding.UTF8);
+                    File.WriteAllText(Path.Combine(groupPath, errorFileName), message);
                 }
                 catch (Exception e)
                 {
