@@ -321,17 +321,10 @@ namespace DravoNor.FB.SymeDor.Toolkit
         /// <summary>Creates a document holding one image page from an image file.</summary>
         public static int XDW_CreateXdwFromImageFile(string imagePath, string outputPath)
         {
-            if (string.IsNullOrEmpty(imagePath) || string.IsNullOrEmpty(outputPath))
+            int ret = checkCreate(imagePath, outputPath);
+            if (ret != 0)
             {
-                return INVALIDARG;
-            }
-            if (!File.Exists(imagePath))
-            {
-                return FILE_NOT_FOUND;
-            }
-            if (File.Exists(outputPath))
-            {
-                return FILE_EXISTS;
+                return ret;
             }
             DeskPage page = new DeskPage();
             try
@@ -353,17 +346,10 @@ namespace DravoNor.FB.SymeDor.Toolkit
         /// </summary>
         public static int XDW_CreateXdwFromImagePdfFile(string pdfPath, string outputPath)
         {
-            if (string.IsNullOrEmpty(pdfPath) || string.IsNullOrEmpty(outputPath))
+            int ret = checkCreate(pdfPath, outputPath);
+            if (ret != 0)
             {
-                return INVALIDARG;
-            }
-            if (!File.Exists(pdfPath))
-            {
-                return FILE_NOT_FOUND;
-            }
-            if (File.Exists(outputPath))
-            {
-                return FILE_EXISTS;
+                return ret;
             }
             DeskDocument doc = new DeskDocument { Kind = kindOf(outputPath) };
             try
@@ -624,6 +610,20 @@ namespace DravoNor.FB.SymeDor.Toolkit
             return 0;
         }
 
+        /// <summary>A new document needs an existing input file and an output path that holds no file yet.</summary>
+        private static int checkCreate(string inputPath, string outputPath)
+        {
+            if (string.IsNullOrEmpty(inputPath) || string.IsNullOrEmpty(outputPath))
+            {
+                return INVALIDARG;
+            }
+            if (!File.Exists(inputPath))
+            {
+                return FILE_NOT_FOUND;
+            }
+            return File.Exists(outputPath) ? FILE_EXISTS : 0;
+        }
+
         private static int save(DeskDocument doc, string path)
         {
             try
@@ -714,7 +714,7 @@ namespace DravoNor.FB.SymeDor.Toolkit
             return page;
         }
 
-                private static string kindOf(string path)
+        private static string kindOf(string path)
         {
             string ext = Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
             return ext == "xbd" || ext == "xct" ? ext : "xdw";
