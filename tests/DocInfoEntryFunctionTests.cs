@@ -179,12 +179,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// Registration as the entry dialog calls it: a second document of the same name gets the
-        /// next number, a required attribute without a value and a missing destination folder are
-        /// refused and place nothing.
+        /// Registration as the entry dialog calls it: a required attribute without a value and a
+        /// missing destination folder are refused and place nothing.
         /// </summary>
         [Fact]
-        public void RegistrationNumbersRepeatedNamesAndRefusesMissingValuesAndFolders()
+        public void RegistrationRefusesMissingValuesAndFolders()
         {
             string source = Path.Combine(root, "source");
             string target = Path.Combine(root, "target");
@@ -194,11 +193,59 @@ namespace Tests
             settings.Config.dt[5].ai[0].BRequiredInput = true;
             settings.Config.ButtonInformations.Add(new ButtonInformation("Clone2") { SelectDocumentTypeName = "Invoice", RootFolder = Path.Combine(root, "gone") });
             settings.WriteUserConfig(ConstData.UserConfigPath);
-            var files = new List<string> { makeDocument(source, "scan1", "ACME"), makeDocument(source, "scan2", "ACME"), makeDocument(source, "scan3", null) };
+            var files = new List<string> { makeDocument(source, "scan1", "ACME"), makeDocument(source, "scan2", null) };
 
+            List<ulong> results = registerEach(source, files, "Clone1");
+
+            Assert.Equal(0UL, results[0]);
+            Assert.Equal(CResultFM.RESULT_NOINPUT_PROP_WARN, CResultCommon.GetApiCode(results[1]));
+            Assert.Equal(new[] { "ACME.xdw" }, Directory.GetFiles(Path.Combine(target, "Invoice"), "*.xdw").Select(Path.GetFileName));
+
+            ulong result = registerEach(source, files.Take(1).ToList(), "Clone2")[0];
+            Assert.Equal(CResultFM.RESULT_SELECT_DIR_NOT_EXIST, CResultCommon.GetApiCode(result));
+            Assert.True(CResultCommon.GetErrorLevel(result) >= CResultCommon.LEVEL_ERROR);
+        }
+
+        /// <summary>
+        /// A desk tray takes the documents without folder rules; a name it already holds is
+        /// numbered and noted, and a tray that is not there is refused.
+        /// </summary>
+        [Fact]
+        public void TrayRegistrationNotesRenamedFilesAndRefusesMissingTray()
+        {
+            string source = Path.Combine(root, "source");
+            string tray = Path.Combine(root, "Trays", "Office");
+            Directory.CreateDirectory(source);
+            Directory.CreateDirectory(tray);
+            UserConfigration settings = settingsWithButton("Clone1", root);
+            ButtonInformation button = settings.Config.ButtonInformations[0];
+            button.RegistDestination = RegistTo.TRAY;
+            button.RegistTrayInfomation = new TrayInformation { TrayID = tray, Name = "Office" };
+            settings.Config.ButtonInformations.Add(new ButtonInformation("Clone2")
+            {
+                SelectDocumentTypeName = "Invoice",
+                RegistDestination = RegistTo.TRAY,
+                RegistTrayInfomation = new TrayInformation { TrayID = Path.Combine(root, "Trays", "Gone"), Name = "Gone" },
+            });
+            settings.WriteUserConfig(ConstData.UserConfigPath);
+            var files = new List<string> { makeDocument(source, "scan1", "ACME"), makeDocument(source, "scan2", "ACME") };
+
+            List<ulong> results = registerEach(source, files, "Clone1");
+            Assert.Equal(0UL, results[0]);
+            Assert.Equal(CResultFM.RESULT_TRAY_CHANGE_NAME, CResultCommon.GetApiCode(results[1]));
+            Assert.Equal(CResultCommon.LEVEL_INFO, CResultCommon.GetErrorLevel(results[1]));
+            Assert.Equal(CResultFM.RESULT_TRAY_NOT_FOUND, CResultCommon.GetApiCode(registerEach(source, files, "Clone2")[0]));
+            Assert.Equal(new[] { "ACME.xdw", "ACME_2.xdw" }, Directory.GetFiles(tray, "*.xdw").Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// Registers each document as the entry dialog does: its own values, the button's type.
+        /// </summary>
+        private static List<ulong> registerEach(string source, List<string> files, string buttonName)
+        {
             var functionManager = new CFunctionManager();
             functionManager.Init(source, files);
-            functionManager.InitUserConfig("Clone1");
+            functionManager.InitUserConfig(buttonName);
             var results = new List<ulong>();
             for (int index = 0; index < files.Count; index++)
             {
@@ -206,19 +253,7 @@ namespace Tests
                 Assert.Equal(0UL, functionManager.ReadDocumentProperties(index, "Invoice", ref properties));
                 results.Add(functionManager.RegistDocument(index, "Invoice", properties));
             }
-
-            Assert.Equal(new[] { 0UL, 0UL }, results.Take(2));
-            Assert.Equal(CResultFM.RESULT_NOINPUT_PROP_WARN, CResultCommon.GetApiCode(results[2]));
-            Assert.Equal(new[] { "ACME.xdw", "ACME_2.xdw" }, Directory.GetFiles(Path.Combine(target, "Invoice"), "*.xdw").Select(Path.GetFileName).OrderBy(n => n));
-
-            functionManager = new CFunctionManager();
-            functionManager.Init(source, files);
-            functionManager.InitUserConfig("Clone2");
-            var values = new List<PropertyInfo>();
-            functionManager.ReadDocumentProperties(0, "Invoice", ref values);
-            ulong result = functionManager.RegistDocument(0, "Invoice", values);
-            Assert.Equal(CResultFM.RESULT_SELECT_DIR_NOT_EXIST, CResultCommon.GetApiCode(result));
-            Assert.True(CResultCommon.GetErrorLevel(result) >= CResultCommon.LEVEL_ERROR);
+            return results;
         }
 
         /// <summary>

@@ -97,8 +97,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             List<string> paths = new List<string>(files);
             if (paths.Count == 0 && !string.IsNullOrEmpty(dir))
             {
-                paths.AddRange(Directory.GetFiles(dir).OrderBy(path => path, StringComparer.Ordinal));
-                if (!paths.Any(isSupportedFile))
+                paths.AddRange(Directory.GetFiles(dir).Where(isSupportedFile).OrderBy(path => path, StringComparer.Ordinal));
+                if (paths.Count == 0)
                 {
                     return fmResult(CResultCommon.LEVEL_WARN_EXIT, CResultCommon.TYPE_LOCAL, CResultFM.DETAIL_INIT, CResultFM.RESULT_NO_FILES_IN_THE_FOLDER, dir);
                 }
@@ -279,7 +279,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             string placedFile = string.Empty;
             ulong result = placeDocument(index, documentTypeName, properties, ref placedFile);
 
-            // Notices (such as a tray renaming the file) do not stop the CSV and the log.
+            // A notice (such as a tray renaming the file) still gets its CSV.
             if (CResultCommon.GetErrorLevel(result) < CResultCommon.LEVEL_WARN)
             {
                 info.OutputFolderPath = Path.GetDirectoryName(placedFile);
