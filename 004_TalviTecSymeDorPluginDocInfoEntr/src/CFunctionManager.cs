@@ -342,7 +342,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// error stops the run.
         /// </summary>
         /// <param name="owner">親ウィンドウ</param>
-        /// <returns>結果コード of the last message</returns>
+        /// <returns>the result code last shown, 0 when none</returns>
         public ulong StartOneButtonRegistration(IWin32Window owner)
         {
             string documentTypeName = this.userConfigration.Config.SelectDocumentTypeName;
