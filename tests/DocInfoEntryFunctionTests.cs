@@ -282,7 +282,7 @@ namespace Tests
             return path;
         }
 
-        private static object readAttribute(string path, string name)
+        internal static object readAttribute(string path, string name)
         {
             var document = new CXdwDocument { FilePath = path };
             document.OpenDocument(CDocumentController.DOC_ACCESSTYPE_READONLY);
