@@ -341,8 +341,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry {
                                 DevLog.WriteErr(DevLog.ModMainForm, TalviTec.SymeDor.Plugin.DocInfoEntry.Properties.Resources.PROGRAM_OTHER_5);
                             }
 
-                            // cmdFile stays empty on every path, so EntryForm always receives an
-                            // empty FilePathAll.
+                            // EntryForm receives the same files as FilePathAll, joined by '|'.
                             if (cmdArray[5] == null || cmdArray[5] == "") {
                                 cmdFile = String.Empty;
                             }
@@ -352,6 +351,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry {
                                 for (int n = 0; n < FileCount; n++) {
                                     fileList.Add(cmdArray[5 + n]);
                                 }
+                                cmdFile = String.Join("|", fileList);
                             }
                         }
                         else {
@@ -426,7 +426,12 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry {
         /// </value>
         private static IWin32Window Parent {
             // Builds a new wrapper on every access, so each dialog looks up the host window again.
-            get { return new WindowHandleWrapper("dwdesk"); }
+            // Without the host window there is no owner: Mono shows no message over a zero handle,
+            // and the failure would pass over the licence check.
+            get {
+                WindowHandleWrapper wrapper = new WindowHandleWrapper("dwdesk");
+                return (wrapper.Handle == IntPtr.Zero) ? null : wrapper;
+            }
         }
 
 
