@@ -373,7 +373,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 path = xdwPath;
             }
             bool shown = (result == 0) && this.previewViewer.ShowDocument(path);
-            this.labelPreview.Text = (shown || (result == 0 && path == null)) ? string.Empty : CResultMF.GetModuleMessage(CResultMF.Create(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOCAL, CResultMF.DETAIL_INFO_PREVIEW_INV, 0));
+            ulong invalid = CResultMF.Create(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOCAL, CResultMF.DETAIL_INFO_PREVIEW_INV, 0);
+            this.labelPreview.Text = (shown || (result == 0 && path == null)) ? string.Empty : CResultMF.GetModuleMessage(invalid);
         }
 
         /// <summary>
@@ -401,8 +402,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             {
                 foreach (PropertyInfo property in documentProperties)
                 {
-                    DataGridViewRow row = new DataGridViewRow();
-                    row.Cells.AddRange(new DataGridViewTextBoxCell(), new DataGridViewTextBoxCell { Value = property.PropName }, new DataGridViewTextBoxCell { Value = Convert.ToString(property.PropValue) }, new DataGridViewTextBoxCell(), new DataGridViewTextBoxCell());
+                    DataGridViewRow row = gridRow(null, property.PropName, new DataGridViewTextBoxCell { Value = Convert.ToString(property.PropValue) }, null);
                     row.ReadOnly = true;
                     grid.Rows.Add(row);
                 }
@@ -418,8 +418,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             {
                 object value;
                 entered.TryGetValue(attribute.StrAttributeName, out value);
-                DataGridViewRow row = new DataGridViewRow();
-                row.Cells.AddRange(new DataGridViewTextBoxCell { Value = attribute.BRequiredInput ? "*" : string.Empty }, new DataGridViewTextBoxCell { Value = attribute.StrAttributeName }, valueCell(attribute, value), new DataGridViewTextBoxCell { Value = AttributeValueInfo.strAttributeType[attribute.IAttributeType] }, new DataGridViewTextBoxCell());
+                string typeText = AttributeValueInfo.strAttributeType[attribute.IAttributeType];
+                DataGridViewRow row = gridRow(attribute.BRequiredInput ? "*" : string.Empty, attribute.StrAttributeName, valueCell(attribute, value), typeText);
                 row.Tag = attribute;
                 grid.Rows.Add(row);
                 row.Cells[valueColumnIndex].ReadOnly = attribute.bIsEditBlock;
@@ -454,6 +454,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             this.values[index] = entered;
             return entered;
+        }
+
+        /// <summary>A grid row: required mark, name, value, type, and the unused view column.</summary>
+        private static DataGridViewRow gridRow(string mark, string name, DataGridViewCell value, string type)
+        {
+            DataGridViewRow row = new DataGridViewRow();
+            row.Cells.AddRange(new DataGridViewTextBoxCell { Value = mark }, new DataGridViewTextBoxCell { Value = name }, value, new DataGridViewTextBoxCell { Value = type }, new DataGridViewTextBoxCell());
+            return row;
         }
 
         /// <summary>The value cell of an attribute type: text, number, date, lists and yes/no.</summary>
