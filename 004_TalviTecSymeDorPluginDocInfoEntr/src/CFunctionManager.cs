@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder;
 using TalviTec.SymeDor.Plugin.DocInfoEntry.Common;
 using TalviTec.SymeDor.Plugin.DocInfoEntry.Properties;
 
@@ -21,6 +23,9 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 
         /// <summary>Longest full path of a registered file.</summary>
         private const int maxFilePathLength = 259;
+
+        /// <summary>Folder where documents for the Working Folder are made before the upload.</summary>
+        private static readonly string wfTempPath = Path.Combine(ConstData.TempPath, "WorkingFolder");
 
         /// <summary>User settings (dwdiini.xml) with the started button's settings read in.</summary>
         private UserConfigration userConfigration = new UserConfigration();
@@ -263,8 +268,9 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 
         /// <summary>
         /// Registers one document: a copy of it is named and placed by the document type's folder
-        /// and file rules (in the button's folder or desk tray), gets the document type and the
-        /// attribute values, and is written to the CSV and the operation log. The original stays.
+        /// and file rules (in the button's folder or desk tray, or uploaded into its Working Folder
+        /// folder), gets the document type and the attribute values, and is written to the CSV and
+        /// the operation log. The original stays.
         /// </summary>
         /// <param name="index">文書の番号</param>
         /// <param name="documentTypeName">文書の種類名</param>
@@ -286,6 +292,11 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 info.fileName = Path.GetFileName(placedFile);
                 ulong csvResult = writeCsv(documentTypeName, properties, placedFile);
                 result = (csvResult != 0) ? csvResult : result;
+                if (this.userConfigration.Config.RegistDestination == RegistTo.WORKINGFOLDER)
+                {
+                    ulong pushResult = pushToWorkingFolder(documentTypeName, properties, placedFile, info);
+                    result = (pushResult != 0) ? pushResult : result;
+                }
             }
             info.Result = (CResultCommon.GetErrorLevel(result) < CResultCommon.LEVEL_WARN) ? "OK" : "NG";
             if (result != 0)
@@ -463,10 +474,10 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             string folder;
             ulong result = 0;
             RegistTo destination = this.userConfigration.Config.RegistDestination;
-            if (destination == RegistTo.FOLDER)
+            if (destination != RegistTo.TRAY)
             {
-                folder = this.userConfigration.Config.StrRootDirPath;
-                if (!Directory.Exists(folder))
+                folder = (destination == RegistTo.FOLDER) ? this.userConfigration.Config.StrRootDirPath : wfTempPath;
+                if (destination == RegistTo.FOLDER && !Directory.Exists(folder))
                 {
                     return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_FILE, CResultFM.DETAIL_GET_OUTPUT_DIRNAME, CResultFM.RESULT_SELECT_DIR_NOT_EXIST, folder);
                 }
@@ -484,7 +495,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                     return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_FILE, CResultFM.DETAIL_GET_OUTPUT_DIRNAME, CResultFM.RESULT_FOLDERPATH_TOO_LONG, folder);
                 }
             }
-            else if (destination == RegistTo.TRAY)
+            else
             {
                 // A desk tray is a folder of the desk, named by its ID.
                 folder = this.userConfigration.Config.RegistTrayInfomation.TrayID;
@@ -496,10 +507,6 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 {
                     return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_TRAY, CResultFM.DETAIL_INIT_TRAY, CResultFM.RESULT_TRAY_NOT_FOUND, folder);
                 }
-            }
-            else
-            {
-                return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_WF, CResultFM.DETAIL_REGIST_PROP, CResultFM.RESULT_WF_PUSH_FILE_FAILED, this.userConfigration.Config.RegistWFInformation.FolderID);
             }
 
             // 登録ファイル名
@@ -556,6 +563,40 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_DWAPI, CResultFM.DETAIL_REGIST_PROP, getSetPropError(setResult), placedFile);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Uploads a document made under the temporary folder into the button's Working Folder
+        /// folder, below it into the folders its folder rules gave, with the values of the evidence
+        /// attributes as the evidence fields their IDs name. The plug-in signs in when needed and
+        /// shows its own errors; an upload that failed without a message of the plug-in gets one.
+        /// </summary>
+        private ulong pushToWorkingFolder(string documentTypeName, List<PropertyInfo> properties, string placedFile, RegistrationInfo info)
+        {
+            WFInformation wf = this.userConfigration.Config.RegistWFInformation;
+            DWDIUrlInfo urlInfo = new DWDIUrlInfo(wf.ServerURL, wf.CabinetID, wf.FolderID, wf.WebAddress, wf.IsEfsmPublicDrawer);
+            info.OutputFolderPath = Path.GetDirectoryName(placedFile).Substring(wfTempPath.Length).Trim(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '\\');
+            EfsmFileEvidenceInfoObject evidence = new EfsmFileEvidenceInfoObject();
+            foreach (AttributeInfo attribute in this.userConfigration.Config.dt.First(d => d.StrDocTypeName == documentTypeName).ai.Where(a => a.bIsEvidenceAtr))
+            {
+                PropertyInfo property = properties.FirstOrDefault(p => p.PropName == attribute.StrAttributeName);
+                FieldInfo field = typeof(EfsmFileEvidenceInfoObject).GetField(attribute.StrEvidenceID ?? string.Empty);
+                if (property != null && field != null)
+                {
+                    field.SetValue(evidence, (property.PropValue is DateTime) ? ((DateTime)property.PropValue).ToString("yyyy-MM-dd") : Convert.ToString(property.PropValue));
+                }
+            }
+
+            WFOperation.LogFolderPath = ConstData.LogPath;
+            string msg;
+            int hResult = new WFOperation().PushFileToWF(ref urlInfo, info.OutputFolderPath, new List<string> { placedFile }, IntPtr.Zero, evidence, IntPtr.Zero, out msg);
+            if (hResult == 0)
+            {
+                return 0;
+            }
+            FileCtrl.DeleteFile(placedFile);
+            byte fault = string.IsNullOrEmpty(msg) ? CResultFM.RESULT_WF_PUSH_FILE_FAILED : CResultFM.RESULT_WF_PUSH_FILE_INNER_FAILED;
+            return fmResult(CResultCommon.LEVEL_ERROR, CResultCommon.TYPE_WF, CResultFM.DETAIL_REGIST_PROP, fault, string.Format("{0:x8} {1} {2}", hResult, placedFile, msg));
         }
 
         /// <summary>
