@@ -1,13 +1,40 @@
 namespace Tests
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
+    using System.Reflection;
+    using System.Text;
+    using System.Windows.Forms;
     using TalviTec.SymeDor.Plugin.DocInfoSearch;
+    using TalviTec.SymeDor.Plugin.DocInfoSearch.Properties;
     using Xunit;
 
     /// <summary>
-    /// Rules of DocInfoSearch's condition input.
+    /// DocInfoSearch's jobs, through the main window as Program.Main creates it (behind the licence
+    /// check), over stand-in desk documents in a folder of the test's own.
     /// </summary>
-    public class DocInfoSearchTests
+    public class DocInfoSearchTests : IDisposable
     {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "dis-" + Guid.NewGuid().ToString("N"));
+
+        public DocInfoSearchTests()
+        {
+            Directory.CreateDirectory(Path.Combine(this.dir, "sub"));
+            this.WriteDocument("a.xdw", Resources.DefaultDocumentTypeInvoice, 1200, "東京商事");
+            this.WriteDocument(Path.Combine("sub", "b.xdw"), Resources.DefaultDocumentTypeInvoice, 3000, "大阪商事");
+            this.WriteDocument("c.xdw", Resources.DefaultDocumentTypeInvoice, 500, "東京商事");
+            this.WriteDocument("d.xdw", Resources.DefaultDocumentTypeQuotation, 2000, "東京商事");
+            File.WriteAllText(Path.Combine(this.dir, "notes.txt"), "plain file");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.dir, true);
+        }
+
         /// <summary>
         /// A text condition with a control character is refused; a number must fit in an int.
         /// </summary>
@@ -21,6 +48,300 @@ namespace Tests
             Assert.True(check.TextBoxNumberValueValidating(""));
             Assert.True(check.TextBoxNumberValueValidating("2147483647"));
             Assert.False(check.TextBoxNumberValueValidating("2147483648"));
+        }
+
+        /// <summary>
+        /// Job 7: a search by document type and one number condition (from 1000, no upper bound)
+        /// fills the grid with the matching files of the folder and its subfolders; closing the
+        /// window keeps their properties in the cache.
+        /// </summary>
+        [Fact]
+        public void SearchByTypeAndAttributeFillsTheGrid()
+        {
+            using (DwdisMainForm form = this.OpenForm())
+            {
+                this.Search(form, "1000");
+                Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
+                form.Close();
+            }
+
+            var cache = new CacheControl();
+            Assert.True(cache.ReadXML());
+            Assert.Contains(cache.cacheInfo.FileInfos, info => info.getPath() == Path.Combine(this.dir, "a.xdw"));
+        }
+
+        /// <summary>
+        /// Job 8: the CSV output holds the same rows as the grid, after its header.
+        /// </summary>
+        [Fact]
+        public void CsvOutputHoldsTheFoundRows()
+        {
+            string csv = Path.Combine(this.dir, "out.csv");
+            using (DwdisMainForm form = this.OpenForm())
+            {
+                this.SetConditions(form, "1000");
+                SearchViewModel search = Field<SearchViewModel>(form, "searchViewModel");
+                UserConfiguration user = Field<UserConfiguration>(form, "userConfiguration");
+
+                // As the output button does, with the path the save dialog would return.
+                search.WhichBottonPush = SearchViewModel.BottonPush.OutputBotton;
+                user.ColumnTitle = new List<string>();
+                Field<ResultViewModel>(form, "resultViewModel").UpdateColumnTitle(search.SearchConfig.OutputSetting, false);
+                typeof(SearchViewModel).GetField("outFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(search, csv);
+                Assert.Equal(SearchViewModel.ERROR_SUCCESS, search.StartDocInfoOut());
+                WaitUntil(() => !form.buttonCancel.Enabled && File.Exists(csv) && File.ReadAllLines(csv).Length == 3);
+            }
+
+            string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
+            Assert.StartsWith("\"" + ConstData.ColumnFileName.Name + "\",", lines[0]);
+            Assert.Equal(new[] { "\"a.xdw\"", "\"b.xdw\"" }, lines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// Job 9: the bulk substitution changes one attribute's value in the found files that hold
+        /// the old value, and the window searches again afterwards.
+        /// </summary>
+        [Fact]
+        public void SubstitutionChangesTheValueInTheFoundFiles()
+        {
+            using (DwdisMainForm form = this.OpenForm())
+            {
+                this.Search(form, "1000");
+                bool started = false;
+                bool finished = false;
+                AnswerDialogs(f =>
+                {
+                    var substitution = f as SubstitutionForm;
+                    if (substitution != null && !started)
+                    {
+                        started = true;
+                        substitution.comboBoxAttributeName.SelectedItem = Resources.DefaultAttributeSuppliers;
+                        substitution.textBoxBeforeSubstitution.Text = "東京商事";
+                        substitution.textBoxAfterSubstitution.Text = "名古屋商事";
+                        substitution.BeginInvoke(new Action(substitution.buttonNext.PerformClick));
+                    }
+                    else if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (f is OutputSubstitutionForm)
+                    {
+                        finished = true;
+                        f.Close();
+                    }
+                    else if (substitution != null && finished)
+                    {
+                        substitution.Close();
+                    }
+                }, () => form.buttonSubstitution.PerformClick());
+                Assert.True(finished);
+                WaitUntil(() => form.buttonSearch.Enabled);
+            }
+
+            Assert.Contains("名古屋商事", File.ReadAllText(Path.Combine(this.dir, "a.xdw")));
+            Assert.Contains("大阪商事", File.ReadAllText(Path.Combine(this.dir, "sub", "b.xdw")));
+            Assert.Contains("東京商事", File.ReadAllText(Path.Combine(this.dir, "c.xdw")));
+        }
+
+        /// <summary>
+        /// Job 10: columns and encoding chosen in the options window change the grid's columns and
+        /// the output encoding.
+        /// </summary>
+        [Fact]
+        public void OptionsChangeColumnsAndEncoding()
+        {
+            using (DwdisMainForm form = this.OpenForm())
+            {
+                Assert.Contains(ConstData.ColumnFileSize.Name, Headers(form));
+                AnswerDialogs(f =>
+                {
+                    var option = f as OptionForm;
+                    if (option != null && option.checkedListBoxDisplay.GetItemChecked(ConstData.ColumnFileSize.Index))
+                    {
+                        option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnFileSize.Index, false);
+                        option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnPages.Index, true);
+                        option.radioButtonShiftJIS.Checked = true;
+                        option.buttonOK.PerformClick();
+                    }
+                }, () => form.buttonOption.PerformClick());
+
+                Assert.DoesNotContain(ConstData.ColumnFileSize.Name, Headers(form));
+                Assert.Contains(ConstData.ColumnPages.Name, Headers(form));
+                Assert.Equal(SearchConfiguration.ShiftJIS, Field<SearchConfiguration>(form, "searchConfiguration").OutputCharacterCode);
+            }
+        }
+
+        /// <summary>
+        /// Job 11: saved search conditions come back in the next window.
+        /// </summary>
+        [Fact]
+        public void SavedConditionsComeBack()
+        {
+            try
+            {
+                using (DwdisMainForm form = this.OpenForm())
+                {
+                    this.SetConditions(form, "1000");
+                    form.radioButtonEitherMatch.Checked = true;
+                    AnswerDialogs(f => { if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes; }, () => form.buttonSaveCondition.PerformClick());
+                }
+
+                using (DwdisMainForm form = this.OpenForm())
+                {
+                    Assert.Equal(Resources.DefaultDocumentTypeInvoice, form.comboBoxDocumentType.SelectedItem);
+                    Assert.Equal(Resources.DefaultAttributeMoney, form.comboBoxAttribute[0].SelectedItem);
+                    Assert.True(form.radioButtonEitherMatch.Checked);
+                    Assert.Equal(1000, Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute[0].Value);
+                }
+            }
+            finally
+            {
+                File.Delete(ConstData.DwdisiniPath);
+            }
+        }
+
+        /// <summary>
+        /// Searching needs a folder, a document type and at least one kind of file, as
+        /// ControlEnableViewModel rules; output needs no document type.
+        /// </summary>
+        [Fact]
+        public void SearchWithoutDocumentTypeIsRefused()
+        {
+            using (DwdisMainForm form = this.OpenForm())
+            {
+                form.comboBoxDocumentType.SelectedIndex = 0;
+                Assert.False(form.buttonSearch.Enabled);
+                Assert.True(form.buttonOutput.Enabled);
+                Assert.False(form.checkBoxNotInclude.Enabled);
+
+                form.comboBoxDocumentType.SelectedItem = Resources.DefaultDocumentTypeInvoice;
+                Assert.True(form.buttonSearch.Enabled);
+
+                DetailSettingViewModel detail = Field<DetailSettingViewModel>(form, "detailSettingViewModel");
+                detail.CheckBoxSymeDor.Checked = false;
+                detail.CheckBoxPDF.Checked = false;
+                Assert.False(form.buttonSearch.Enabled);
+                Assert.False(form.buttonOutput.Enabled);
+            }
+        }
+
+        /// <summary>
+        /// Text conditions: all-match compares whole values, any-match finds a part; case, width
+        /// and kana differences are ignored only when their options are on.
+        /// </summary>
+        [Fact]
+        public void TextMatchOptions()
+        {
+            var compare = new CompareAttributeValue();
+            var options = new SearchConditions(5);
+            Func<string, string, int, bool> match = (target, value, how) => compare.CompareMain(
+                target, new AttributeInfos { Type = AttributeInfos.TypeText, Value = value, AdditionalValue = how }, options);
+
+            Assert.True(match("Tokyo", "tokyo", ConstData.AllMatch.Index));
+            Assert.False(match("Tokyo Trading", "tokyo", ConstData.AllMatch.Index));
+            Assert.True(match("Tokyo Trading", "tokyo", ConstData.AnyMatch.Index));
+            Assert.True(match("ＡＢＣ", "abc", ConstData.AllMatch.Index));
+            Assert.True(match("トウキョウ", "とうきょう", ConstData.AllMatch.Index));
+
+            options.IgnoreUpperLower = false;
+            options.IgnoreHalfDouble = false;
+            options.IgnoreHiraganaKatakana = false;
+            Assert.False(match("Tokyo", "tokyo", ConstData.AllMatch.Index));
+            Assert.False(match("ＡＢＣ", "ABC", ConstData.AllMatch.Index));
+            Assert.False(match("トウキョウ", "とうきょう", ConstData.AllMatch.Index));
+            Assert.True(match("Tokyo", "Tokyo", ConstData.AllMatch.Index));
+        }
+
+        private DwdisMainForm OpenForm()
+        {
+            var form = new DwdisMainForm(this.dir, string.Empty, false);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>
+        /// Invoice documents with an amount from the given lower bound, in all kinds of desk files.
+        /// </summary>
+        private void SetConditions(DwdisMainForm form, string lowerAmount)
+        {
+            form.comboBoxSearchFolder.SelectedItem = this.dir;
+            form.checkBoxSearchSubFolder.Checked = true;
+            form.comboBoxDocumentType.SelectedItem = Resources.DefaultDocumentTypeInvoice;
+            form.comboBoxAttribute[0].SelectedItem = Resources.DefaultAttributeMoney;
+            form.tabPageCondition.Controls.OfType<UserControlNumberAttribute>().Single(c => c.Visible).SetValueToTextBoxFormer(lowerAmount);
+        }
+
+        private void Search(DwdisMainForm form, string lowerAmount)
+        {
+            this.SetConditions(form, lowerAmount);
+            form.buttonSearch.PerformClick();
+            WaitUntil(() => form.buttonSearch.Enabled);
+        }
+
+        private void WriteDocument(string name, string documentType, int amount, string supplier)
+        {
+            File.WriteAllText(Path.Combine(this.dir, name), string.Join("\n",
+                "SYMEDOR-DESK-DOCUMENT\t1\txdw",
+                "attr\t1\t" + Resources.OUTFILE_HEADER_DOCUMENTTYPE + "\t" + documentType,
+                "attr\t0\t" + Resources.DefaultAttributeMoney + "\t" + amount,
+                "attr\t1\t" + Resources.DefaultAttributeSuppliers + "\t" + supplier,
+                "page\t\t0\t0\t0\t0\t0\t0\t\t") + "\n", new UTF8Encoding(false));
+        }
+
+        private static string[] FileNames(DwdisMainForm form)
+        {
+            return form.dataGridViewResult.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).OrderBy(n => n).ToArray();
+        }
+
+        private static string[] Headers(DwdisMainForm form)
+        {
+            return form.dataGridViewResult.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs an action that opens modal windows, handing each open window to a handler (as a
+        /// person would answer it) until the action returns.
+        /// </summary>
+        private static void AnswerDialogs(Action<Form> answer, Action open)
+        {
+            var watch = Stopwatch.StartNew();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        // A window left unanswered is closed, so a failing test does not hang.
+                        if (watch.ElapsedMilliseconds > 20000 && form.Modal)
+                        {
+                            form.Close();
+                        }
+                        else
+                        {
+                            answer(form);
+                        }
+                    }
+                };
+                timer.Start();
+                open();
+            }
+        }
+
+        private static void WaitUntil(Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
     }
 }

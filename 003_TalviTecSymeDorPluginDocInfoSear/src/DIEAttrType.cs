@@ -20,14 +20,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
     }
 
     /// <summary>
-    /// 検索条件の属性の型
+    /// 検索条件の属性の型(条件の Type は UserConfiguration.AttributeTypes の値: AttributeInfos の TypeInt/TypeText/TypeDate/TypeBool)
     /// </summary>
     public enum DOCUMENT_ATTRIBUTE_VALUE_TYPE
     {
         /// <summary>テキスト</summary>
-        DOCUMENT_ATTRIBUTE_VALUE_TYPE_STRING = 0,
+        DOCUMENT_ATTRIBUTE_VALUE_TYPE_STRING = 1,
         /// <summary>整数</summary>
-        DOCUMENT_ATTRIBUTE_VALUE_TYPE_INTEGER = 1,
+        DOCUMENT_ATTRIBUTE_VALUE_TYPE_INTEGER = 0,
         /// <summary>日付</summary>
         DOCUMENT_ATTRIBUTE_VALUE_TYPE_DATE = 2,
         /// <summary>ブール</summary>

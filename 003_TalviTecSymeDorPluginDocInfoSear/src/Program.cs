@@ -443,7 +443,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                             right = -1,
                             bottom = 1
                         };
-                        if (Parent.Handle != IntPtr.Zero)
+                        if (Parent != null)
                         { 
                             GetWindowRect(Parent.Handle, ref rect);
                             pw = rect.left + (rect.right - rect.left) / 2 - (fw / 2);
@@ -487,7 +487,10 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         {
             get
             {
-                return (IWin32Window)new Common.WindowHandleWrapper("dwdesk");
+                // Without the host window there is no owner: Mono shows no message over a zero
+                // handle, and the failure would pass over the licence check.
+                Common.WindowHandleWrapper wrapper = new Common.WindowHandleWrapper("dwdesk");
+                return (wrapper.Handle == IntPtr.Zero) ? null : wrapper;
             }
         }
 
