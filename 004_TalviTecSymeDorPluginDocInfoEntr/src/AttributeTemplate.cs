@@ -46,13 +46,12 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             // 書類種リストを取得する
             for ( int i = 0; i < originalDocumentTypes.Length; i++ )
             {
-                // Slots with a null or empty name are free and are left unset in the output array.
+                // Slots with a null or empty name are free and are not copied.
                 if ( string.IsNullOrEmpty( originalDocumentTypes[i].StrDocTypeName ) == false )
                 {
-                    // Non-empty slots are copied into the same index, so if free slots are
-                    // interleaved, appended entries can land on an index that already holds a
-                    // copy.
-                    updateDocumentTypes[i] = new DocType( originalDocumentTypes[i] );
+                    // Named slots are copied to the front in order, so appended entries follow
+                    // them even when free slots are interleaved.
+                    updateDocumentTypes[nowMaxCnt] = new DocType( originalDocumentTypes[i] );
                     
                     docNames.Add( originalDocumentTypes[i].StrDocTypeName );
                     nowMaxCnt++;

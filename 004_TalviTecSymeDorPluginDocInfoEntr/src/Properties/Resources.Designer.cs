@@ -1486,5 +1486,59 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
                 return ResourceManager.GetString("UserConfigTitle", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///  属性名が空欄か、ほかの属性と同じです。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_ATTRIBUTE_NAME {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_ATTRIBUTE_NAME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///  属性は{0}件までです。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_ATTRIBUTE_OVER {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_ATTRIBUTE_OVER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///  文書の種類の名前が空欄か、ほかの文書の種類と同じです。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_DOCTYPE_NAME {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_DOCTYPE_NAME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///  文書の種類は{0}件までです。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_DOCTYPE_OVER {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_DOCTYPE_OVER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///  属性「{0}」のリストは{1}項目、各{2}文字までです。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_LIST_OVER {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_LIST_OVER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///  属性「{0}」の値が入力できる範囲を超えています。 に類似した文字列を検索します。
+        ///</summary>
+        internal static string USERSETTING_MSG_VALUE_OVER {
+            get {
+                return ResourceManager.GetString("USERSETTING_MSG_VALUE_OVER", resourceCulture);
+            }
+        }
     }
 }
