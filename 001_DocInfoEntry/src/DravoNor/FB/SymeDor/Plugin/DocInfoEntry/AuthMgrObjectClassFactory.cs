@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using DravoNor.FB.SymeDor.ExtendedFolder.WorkingFolder;
 
 
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry

@@ -15,6 +15,8 @@ using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Configuration;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.View;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Authorize;
 using DravoNor.FB.Spf.OAuth2;
+using DravoNor.FB.SymeDor.ExtendedFolder.WorkingFolder;
+using WindowHandleWrapper = DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.NativeWindow;
 
 
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry
