@@ -28,7 +28,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// <summary>Documents given at start, in order.</summary>
         private List<string> orgFiles = new List<string>();
 
-        /// <summary>Folder for the operation log; empty when no log is written.</summary>
+        /// <summary>Folder for the operation log.</summary>
         private string userLogFolder = string.Empty;
 
         #endregion フィールド
@@ -44,6 +44,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// Document controller holding the started documents (original, copy, preview).
         /// </summary>
         public CDocumentController DocumentController { get; private set; }
+
+        /// <summary>
+        /// Documents to register (the supported ones given at start), in order.
+        /// </summary>
+        public IList<string> OrgFiles
+        {
+            get { return this.orgFiles.AsReadOnly(); }
+        }
 
         #endregion プロパティ
 
@@ -97,8 +105,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             List<string> paths = new List<string>(files);
             if (paths.Count == 0 && !string.IsNullOrEmpty(dir))
             {
-                paths.AddRange(Directory.GetFiles(dir).OrderBy(path => path, StringComparer.Ordinal));
-                if (!paths.Any(isSupportedFile))
+                paths.AddRange(Directory.GetFiles(dir).Where(isSupportedFile).OrderBy(path => path, StringComparer.Ordinal));
+                if (paths.Count == 0)
                 {
                     return fmResult(CResultCommon.LEVEL_WARN_EXIT, CResultCommon.TYPE_LOCAL, CResultFM.DETAIL_INIT, CResultFM.RESULT_NO_FILES_IN_THE_FOLDER, dir);
                 }
@@ -136,19 +144,17 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             this.userConfigration.ReadButtonInformation(cloneName);
 
             ulong result = 0;
-            this.userLogFolder = this.userConfigration.Config.StrUserLogOputPath;
-            if (!string.IsNullOrEmpty(this.userLogFolder))
+            // The operation log goes to the set folder, else to the product's own log folder.
+            string logFolder = this.userConfigration.Config.StrUserLogOputPath;
+            this.userLogFolder = string.IsNullOrEmpty(logFolder) ? ConstData.LogPath : logFolder;
+            try
             {
-                try
-                {
-                    Directory.CreateDirectory(this.userLogFolder);
-                }
-                catch (Exception e)
-                {
-                    // The operation log then goes to the product's own log folder.
-                    this.userLogFolder = ConstData.LogPath;
-                    result = fmResult(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOG, CResultFM.DETAIL_INIT_USERLOG, CResultFM.RESULT_USERLOG_PATH_WARN, e);
-                }
+                Directory.CreateDirectory(this.userLogFolder);
+            }
+            catch (Exception e)
+            {
+                result = fmResult(CResultCommon.LEVEL_INFO, CResultCommon.TYPE_LOG, CResultFM.DETAIL_INIT_USERLOG, CResultFM.RESULT_USERLOG_PATH_WARN, e);
+                this.userLogFolder = ConstData.LogPath;
             }
 
             if (CResultCommon.IsErr(this.DocumentController.SetOriginalDocuments(this.orgFiles, this.userConfigration.Config.NotPreviewDocument)))
@@ -178,7 +184,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 string message = CResultCommon.GetIndicateMessage(result);
                 try
                 {
-                    File.WriteAllText(Path.Combine(groupPath, errorFileName), message, Encoding.UTF8);
+                    File.WriteAllText(Path.Combine(groupPath, errorFileName), message);
                 }
                 catch (Exception e)
                 {
@@ -281,7 +287,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             string placedFile = string.Empty;
             ulong result = placeDocument(index, documentTypeName, properties, ref placedFile);
 
-            // Notices (such as a tray renaming the file) do not stop the CSV and the log.
+            // A notice (such as a tray renaming the file) still gets its CSV.
             if (CResultCommon.GetErrorLevel(result) < CResultCommon.LEVEL_WARN)
             {
                 info.OutputFolderPath = Path.GetDirectoryName(placedFile);
@@ -297,14 +303,11 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             DevLog.WriteRegistrationResultRaw(info);
 
-            if (!string.IsNullOrEmpty(this.userLogFolder))
+            List<string> headers = new List<string> { "Result", "FileName", "DocumentType", "OutputFolder", "User", "Error" };
+            List<string> data = new List<string> { info.Result, info.fileName, documentTypeName, info.OutputFolderPath, this.getUserName(), info.errorMsg };
+            if (Logger.Operation(this.userLogFolder, headers, data) != 0 && result == 0)
             {
-                List<string> headers = new List<string> { "Result", "FileName", "DocumentType", "OutputFolder", "User", "Error" };
-                List<string> data = new List<string> { info.Result, info.fileName, documentTypeName, info.OutputFolderPath, this.getUserName(), info.errorMsg };
-                if (Logger.Operation(this.userLogFolder, headers, data) != 0 && result == 0)
-                {
-                    result = fmResult(CResultCommon.LEVEL_WARN, CResultCommon.TYPE_LOG, CResultFM.DETAIL_REGIST_PROP, CResultFM.RESULT_WRITE_USERLOG_ERROR, this.userLogFolder);
-                }
+                result = fmResult(CResultCommon.LEVEL_WARN, CResultCommon.TYPE_LOG, CResultFM.DETAIL_REGIST_PROP, CResultFM.RESULT_WRITE_USERLOG_ERROR, this.userLogFolder);
             }
             return result;
         }
@@ -347,7 +350,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// error stops the run.
         /// </summary>
         /// <param name="owner">親ウィンドウ</param>
-        /// <returns>結果コード of the last message</returns>
+        /// <returns>the result code last shown, 0 when none</returns>
         public ulong StartOneButtonRegistration(IWin32Window owner)
         {
             string documentTypeName = this.userConfigration.Config.SelectDocumentTypeName;

@@ -321,17 +321,10 @@ namespace DravoNor.FB.SymeDor.Toolkit
         /// <summary>Creates a document holding one image page from an image file.</summary>
         public static int XDW_CreateXdwFromImageFile(string imagePath, string outputPath)
         {
-            if (string.IsNullOrEmpty(imagePath) || string.IsNullOrEmpty(outputPath))
+            int ret = checkCreate(imagePath, outputPath);
+            if (ret != 0)
             {
-                return INVALIDARG;
-            }
-            if (!File.Exists(imagePath))
-            {
-                return FILE_NOT_FOUND;
-            }
-            if (File.Exists(outputPath))
-            {
-                return FILE_EXISTS;
+                return ret;
             }
             DeskPage page = new DeskPage();
             try
@@ -353,17 +346,10 @@ namespace DravoNor.FB.SymeDor.Toolkit
         /// </summary>
         public static int XDW_CreateXdwFromImagePdfFile(string pdfPath, string outputPath)
         {
-            if (string.IsNullOrEmpty(pdfPath) || string.IsNullOrEmpty(outputPath))
+            int ret = checkCreate(pdfPath, outputPath);
+            if (ret != 0)
             {
-                return INVALIDARG;
-            }
-            if (!File.Exists(pdfPath))
-            {
-                return FILE_NOT_FOUND;
-            }
-            if (File.Exists(outputPath))
-            {
-                return FILE_EXISTS;
+                return ret;
             }
             DeskDocument doc = new DeskDocument { Kind = kindOf(outputPath) };
             try
@@ -435,6 +421,8 @@ namespace DravoNor.FB.SymeDor.Toolkit
                     RedirectStandardError = true,
                     StandardOutputEncoding = Encoding.UTF8
                 };
+                // One page is small work; tesseract's own threads only wait on each other when the machine is busy.
+                psi.EnvironmentVariables["OMP_THREAD_LIMIT"] = "1";
                 using (Process process = Process.Start(psi))
                 {
                     process.ErrorDataReceived += (s, e) => { };
@@ -622,6 +610,20 @@ namespace DravoNor.FB.SymeDor.Toolkit
             return 0;
         }
 
+        /// <summary>A new document needs an existing input file and an output path that holds no file yet.</summary>
+        private static int checkCreate(string inputPath, string outputPath)
+        {
+            if (string.IsNullOrEmpty(inputPath) || string.IsNullOrEmpty(outputPath))
+            {
+                return INVALIDARG;
+            }
+            if (!File.Exists(inputPath))
+            {
+                return FILE_NOT_FOUND;
+            }
+            return File.Exists(outputPath) ? FILE_EXISTS : 0;
+        }
+
         private static int save(DeskDocument doc, string path)
         {
             try
@@ -712,7 +714,7 @@ namespace DravoNor.FB.SymeDor.Toolkit
             return page;
         }
 
-                private static string kindOf(string path)
+        private static string kindOf(string path)
         {
             string ext = Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
             return ext == "xbd" || ext == "xct" ? ext : "xdw";
