@@ -315,7 +315,8 @@ namespace Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    // Only this thread's windows: tests of other classes may show theirs meanwhile.
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
                     {
                         // A window left unanswered is closed, so a failing test does not hang.
                         if (watch.ElapsedMilliseconds > 20000 && form.Modal)
