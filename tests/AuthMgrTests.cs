@@ -128,6 +128,20 @@ namespace Tests
             Assert.False(string.IsNullOrEmpty(StoredToken("rt")));
         }
 
+        /// <summary>
+        /// Without keep-login the sign-in holds for this session only: the next Login shows the window.
+        /// </summary>
+        [Fact]
+        public void SignInWithoutKeepLoginIsNotKept()
+        {
+            Assert.Equal(0, wrapper.Login(IntPtr.Zero, false));
+            Assert.False(wrapper.AuthorizationInfoSaved);
+            Assert.False(string.IsNullOrEmpty(wrapper.GetAccessToken()));
+
+            Assert.Equal(0, wrapper.Login(IntPtr.Zero, false));
+            Assert.Equal(2, windowsShown);
+        }
+
         [Fact]
         public void SecondLoginSignsInSilentlyWithTheStoredRefreshToken()
         {

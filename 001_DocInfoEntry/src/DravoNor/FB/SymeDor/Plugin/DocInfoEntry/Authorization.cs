@@ -222,14 +222,25 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry
         private AuthorizationError ToError(Exception ex)
         {
             Log(3, ex.GetType().Name + ": " + ex.Message);
-            if (ex is BadOAuth2RequestException) return AuthorizationError.InvalidRequest;
-            if (ex is InvalidGrantException) return AuthorizationError.InvalidGrant;
-            if (ex is UnauthorizedClientException) return AuthorizationError.UnauthorizedClient;
-            if (ex is AccessDeniedException) return AuthorizationError.AccessDenied;
-            if (ex is NullReferenceException) return AuthorizationError.NullReference;
-            if (ex is ObjectDisposedException) return AuthorizationError.ObjectDisposed;
-            if (ex is WebView2RuntimeNotFoundException) return AuthorizationError.WebView2RuntimeNotFound;
-            return AuthorizationError.Unexpected;
+            switch (ex)
+            {
+                case BadOAuth2RequestException _:
+                    return AuthorizationError.InvalidRequest;
+                case InvalidGrantException _:
+                    return AuthorizationError.InvalidGrant;
+                case UnauthorizedClientException _:
+                    return AuthorizationError.UnauthorizedClient;
+                case AccessDeniedException _:
+                    return AuthorizationError.AccessDenied;
+                case NullReferenceException _:
+                    return AuthorizationError.NullReference;
+                case ObjectDisposedException _:
+                    return AuthorizationError.ObjectDisposed;
+                case WebView2RuntimeNotFoundException _:
+                    return AuthorizationError.WebView2RuntimeNotFound;
+                default:
+                    return AuthorizationError.Unexpected;
+            }
         }
 
         private void Log(int level, string message)
