@@ -125,36 +125,8 @@ namespace Tests
             Assert.Equal(0UL, functionManager.Init(source, files));
             Assert.Equal(0UL, functionManager.InitUserConfig("Clone1"));
             using (var form = new EntryForm { FilePathAll = string.Join("|", files), CloneName = "Clone1", OrgDocPath = functionManager.OrgDocPath })
-            using (var closer = new Timer { Interval = 200 })
             {
-                Exception failure = null;
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
-                {
-                    try
-                    {
-                        steps(form);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                        form.Close();
-                    }
-                }));
-                DialogResult result = form.ShowDialog();
-                if (failure != null)
-                {
-                    throw new Exception("dialog step failed", failure);
-                }
-                return result;
+                return DialogRunner.Run(form, steps, messages);
             }
         }
 

@@ -4,7 +4,6 @@ namespace Tests
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using System.Reflection;
     using System.Windows.Forms;
     using TalviTec.SymeDor.Plugin.DocInfoEntry;
     using TalviTec.SymeDor.Plugin.DocInfoEntry.Properties;
@@ -41,36 +40,8 @@ namespace Tests
         private DialogResult runDialog(string cloneName, Action<UserSetting> steps)
         {
             using (var form = new UserSetting { CloneName = cloneName })
-            using (var closer = new Timer { Interval = 200 })
             {
-                Exception failure = null;
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
-                {
-                    try
-                    {
-                        steps(form);
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ex;
-                        form.Close();
-                    }
-                }));
-                DialogResult result = form.ShowDialog();
-                if (failure != null)
-                {
-                    throw new Exception("dialog step failed", failure);
-                }
-                return result;
+                return DialogRunner.Run(form, steps, messages);
             }
         }
 
