@@ -43,6 +43,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// A copy to a taken name gets " (2)", " (3)", ...; a missing source gives the code the
+        /// substitution reads as file-not-found; a rename onto a taken name is refused.
+        /// </summary>
+        [Fact]
+        public void CopyToUniqueNameAndRename()
+        {
+            string src = Path.Combine(this.dir, "src.xdw");
+            string dst = Path.Combine(this.dir, "doc.xdw");
+            File.WriteAllText(src, "x");
+            File.WriteAllText(dst, "taken");
+
+            string used;
+            Assert.Equal(0u, TalviTec.SymeDor.Plugin.DocInfoSearch.Common.FileCtrl.CopyFileByUniqFileName(src, dst, out used));
+            Assert.Equal(Path.Combine(this.dir, "doc (2).xdw"), used);
+            Assert.Equal(0u, TalviTec.SymeDor.Plugin.DocInfoSearch.Common.FileCtrl.CopyFileByUniqFileName(src, dst, out used));
+            Assert.Equal(Path.Combine(this.dir, "doc (3).xdw"), used);
+            Assert.Equal("taken", File.ReadAllText(dst));
+
+            Assert.Equal(134217730u, TalviTec.SymeDor.Plugin.DocInfoSearch.Common.FileCtrl.CopyFile(Path.Combine(this.dir, "none.xdw"), dst, true));
+            Assert.NotEqual(0u, TalviTec.SymeDor.Plugin.DocInfoSearch.Common.FileCtrl.RenameFile(src, "doc.xdw"));
+            Assert.Equal(0u, TalviTec.SymeDor.Plugin.DocInfoSearch.Common.FileCtrl.RenameFile(src, "new.xdw"));
+            Assert.True(File.Exists(Path.Combine(this.dir, "new.xdw")));
+        }
+
+        /// <summary>
         /// Every field is quoted, inner quotes doubled, so commas, quotes and line breaks keep
         /// their column; a new writer without append replaces the file.
         /// </summary>

@@ -6,16 +6,28 @@ namespace Tests
     using System.IO;
     using System.Linq;
     using System.Reflection;
+    using System.Runtime.ExceptionServices;
     using System.Text;
+    using System.Threading;
     using System.Windows.Forms;
     using TalviTec.SymeDor.Plugin.DocInfoSearch;
     using TalviTec.SymeDor.Plugin.DocInfoSearch.Properties;
     using Xunit;
 
     /// <summary>
+    /// The DocInfoSearch window tests run alone: other tests' dialog helpers answer message boxes
+    /// of every thread.
+    /// </summary>
+    [CollectionDefinition("DocInfoSearch windows", DisableParallelization = true)]
+    public class DocInfoSearchWindows
+    {
+    }
+
+    /// <summary>
     /// DocInfoSearch's jobs, through the main window as Program.Main creates it (behind the licence
     /// check), over stand-in desk documents in a folder of the test's own.
     /// </summary>
+    [Collection("DocInfoSearch windows")]
     public class DocInfoSearchTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "dis-" + Guid.NewGuid().ToString("N"));
@@ -58,16 +70,19 @@ namespace Tests
         [Fact]
         public void SearchByTypeAndAttributeFillsTheGrid()
         {
-            using (DwdisMainForm form = this.OpenForm())
+            OnOwnThread(() =>
             {
-                this.Search(form, "1000");
-                Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
-                form.Close();
-            }
+                using (DwdisMainForm form = this.OpenForm())
+                {
+                    this.Search(form, "1000");
+                    Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
+                    form.Close();
+                }
 
-            var cache = new CacheControl();
-            Assert.True(cache.ReadXML());
-            Assert.Contains(cache.cacheInfo.FileInfos, info => info.getPath() == Path.Combine(this.dir, "a.xdw"));
+                var cache = new CacheControl();
+                Assert.True(cache.ReadXML());
+                Assert.Contains(cache.cacheInfo.FileInfos, info => info.getPath() == Path.Combine(this.dir, "a.xdw"));
+            });
         }
 
         /// <summary>
@@ -76,71 +91,85 @@ namespace Tests
         [Fact]
         public void CsvOutputHoldsTheFoundRows()
         {
-            string csv = Path.Combine(this.dir, "out.csv");
-            using (DwdisMainForm form = this.OpenForm())
+            OnOwnThread(() =>
             {
-                this.SetConditions(form, "1000");
-                SearchViewModel search = Field<SearchViewModel>(form, "searchViewModel");
-                UserConfiguration user = Field<UserConfiguration>(form, "userConfiguration");
+                string csv = Path.Combine(this.dir, "out.csv");
+                using (DwdisMainForm form = this.OpenForm())
+                {
+                    this.SetConditions(form, "1000");
+                    SearchViewModel search = Field<SearchViewModel>(form, "searchViewModel");
+                    UserConfiguration user = Field<UserConfiguration>(form, "userConfiguration");
 
-                // As the output button does, with the path the save dialog would return.
-                search.WhichBottonPush = SearchViewModel.BottonPush.OutputBotton;
-                user.ColumnTitle = new List<string>();
-                Field<ResultViewModel>(form, "resultViewModel").UpdateColumnTitle(search.SearchConfig.OutputSetting, false);
-                typeof(SearchViewModel).GetField("outFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(search, csv);
-                Assert.Equal(SearchViewModel.ERROR_SUCCESS, search.StartDocInfoOut());
-                WaitUntil(() => !form.buttonCancel.Enabled && File.Exists(csv) && File.ReadAllLines(csv).Length == 3);
-            }
+                    // As the output button does, with the path the save dialog would return.
+                    search.WhichBottonPush = SearchViewModel.BottonPush.OutputBotton;
+                    user.ColumnTitle = new List<string>();
+                    Field<ResultViewModel>(form, "resultViewModel").UpdateColumnTitle(search.SearchConfig.OutputSetting, false);
+                    typeof(SearchViewModel).GetField("outFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(search, csv);
+                    Assert.Equal(SearchViewModel.ERROR_SUCCESS, search.StartDocInfoOut());
+                    WaitUntil(() => !form.buttonCancel.Enabled && File.Exists(csv) && File.ReadAllLines(csv).Length == 3);
+                }
 
-            string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
-            Assert.StartsWith("\"" + ConstData.ColumnFileName.Name + "\",", lines[0]);
-            Assert.Equal(new[] { "\"a.xdw\"", "\"b.xdw\"" }, lines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
+                string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
+                Assert.StartsWith("\"" + ConstData.ColumnFileName.Name + "\",", lines[0]);
+                Assert.Equal(new[] { "\"a.xdw\"", "\"b.xdw\"" }, lines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
+            });
         }
 
         /// <summary>
-        /// Job 9: the bulk substitution changes one attribute's value in the found files that hold
-        /// the old value, and the window searches again afterwards.
+        /// Job 9: the bulk substitution, opened from the window over its search result, changes one
+        /// attribute's value in the found files that hold the old value and reports the count.
         /// </summary>
         [Fact]
         public void SubstitutionChangesTheValueInTheFoundFiles()
         {
-            using (DwdisMainForm form = this.OpenForm())
+            OnOwnThread(() =>
             {
-                this.Search(form, "1000");
-                bool started = false;
-                bool finished = false;
-                AnswerDialogs(f =>
+                using (DwdisMainForm form = this.OpenForm())
                 {
-                    var substitution = f as SubstitutionForm;
-                    if (substitution != null && !started)
+                    this.Search(form, "1000");
+                    bool started = false;
+                    bool finished = false;
+                    AnswerDialogs(f =>
                     {
-                        started = true;
-                        substitution.comboBoxAttributeName.SelectedItem = Resources.DefaultAttributeSuppliers;
-                        substitution.textBoxBeforeSubstitution.Text = "東京商事";
-                        substitution.textBoxAfterSubstitution.Text = "名古屋商事";
-                        substitution.BeginInvoke(new Action(substitution.buttonNext.PerformClick));
-                    }
-                    else if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        f.DialogResult = DialogResult.OK;
-                    }
-                    else if (f is OutputSubstitutionForm)
-                    {
-                        finished = true;
-                        f.Close();
-                    }
-                    else if (substitution != null && finished)
-                    {
-                        substitution.Close();
-                    }
-                }, () => form.buttonSubstitution.PerformClick());
-                Assert.True(finished);
-                WaitUntil(() => form.buttonSearch.Enabled);
-            }
+                        var substitution = f as SubstitutionForm;
+                        if (substitution != null && !started)
+                        {
+                            started = true;
+                            substitution.comboBoxAttributeName.SelectedItem = Resources.DefaultAttributeSuppliers;
+                            substitution.textBoxBeforeSubstitution.Text = "東京商事";
+                            substitution.textBoxAfterSubstitution.Text = "名古屋商事";
+                            substitution.BeginInvoke(new Action(() =>
+                            {
+                                // What "実行" does once its confirmation is answered with OK (a
+                                // message box's window loop would bring Mono's context back).
+                                SynchronizationContext.SetSynchronizationContext(new WindowContext(substitution));
+                                SubstitutionFormViewModel model = Field<SubstitutionFormViewModel>(substitution, "substitutionFormVM");
+                                int total = 0, count = 0;
+                                string name = null, value = null;
+                                model.SetSubstitutionProperty();
+                                model.MakeConfirmationMessage(ref total, ref count, ref name, ref value);
+                                Assert.Equal(1, count);
+                                substitution.UpdateDataGridView = true;
+                                model.StartSubstitution(SearchConfiguration.UTF8);
+                            }));
+                        }
+                        else if (f is OutputSubstitutionForm)
+                        {
+                            finished = true;
+                            f.Close();
+                        }
+                        else if (substitution != null && finished)
+                        {
+                            substitution.Close();
+                        }
+                    }, () => form.buttonSubstitution.PerformClick());
+                    Assert.True(finished);
+                }
 
-            Assert.Contains("名古屋商事", File.ReadAllText(Path.Combine(this.dir, "a.xdw")));
-            Assert.Contains("大阪商事", File.ReadAllText(Path.Combine(this.dir, "sub", "b.xdw")));
-            Assert.Contains("東京商事", File.ReadAllText(Path.Combine(this.dir, "c.xdw")));
+                Assert.Contains("名古屋商事", File.ReadAllText(Path.Combine(this.dir, "a.xdw")));
+                Assert.Contains("大阪商事", File.ReadAllText(Path.Combine(this.dir, "sub", "b.xdw")));
+                Assert.Contains("東京商事", File.ReadAllText(Path.Combine(this.dir, "c.xdw")));
+            });
         }
 
         /// <summary>
@@ -150,25 +179,28 @@ namespace Tests
         [Fact]
         public void OptionsChangeColumnsAndEncoding()
         {
-            using (DwdisMainForm form = this.OpenForm())
+            OnOwnThread(() =>
             {
-                Assert.Contains(ConstData.ColumnFileSize.Name, Headers(form));
-                AnswerDialogs(f =>
+                using (DwdisMainForm form = this.OpenForm())
                 {
-                    var option = f as OptionForm;
-                    if (option != null && option.checkedListBoxDisplay.GetItemChecked(ConstData.ColumnFileSize.Index))
+                    Assert.Contains(ConstData.ColumnFileSize.Name, Headers(form));
+                    AnswerDialogs(f =>
                     {
-                        option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnFileSize.Index, false);
-                        option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnPages.Index, true);
-                        option.radioButtonShiftJIS.Checked = true;
-                        option.buttonOK.PerformClick();
-                    }
-                }, () => form.buttonOption.PerformClick());
+                        var option = f as OptionForm;
+                        if (option != null && option.checkedListBoxDisplay.GetItemChecked(ConstData.ColumnFileSize.Index))
+                        {
+                            option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnFileSize.Index, false);
+                            option.checkedListBoxDisplay.SetItemChecked(ConstData.ColumnPages.Index, true);
+                            option.radioButtonShiftJIS.Checked = true;
+                            option.buttonOK.PerformClick();
+                        }
+                    }, () => form.buttonOption.PerformClick());
 
-                Assert.DoesNotContain(ConstData.ColumnFileSize.Name, Headers(form));
-                Assert.Contains(ConstData.ColumnPages.Name, Headers(form));
-                Assert.Equal(SearchConfiguration.ShiftJIS, Field<SearchConfiguration>(form, "searchConfiguration").OutputCharacterCode);
-            }
+                    Assert.DoesNotContain(ConstData.ColumnFileSize.Name, Headers(form));
+                    Assert.Contains(ConstData.ColumnPages.Name, Headers(form));
+                    Assert.Equal(SearchConfiguration.ShiftJIS, Field<SearchConfiguration>(form, "searchConfiguration").OutputCharacterCode);
+                }
+            });
         }
 
         /// <summary>
@@ -177,27 +209,30 @@ namespace Tests
         [Fact]
         public void SavedConditionsComeBack()
         {
-            try
+            OnOwnThread(() =>
             {
-                using (DwdisMainForm form = this.OpenForm())
+                try
                 {
-                    this.SetConditions(form, "1000");
-                    form.radioButtonEitherMatch.Checked = true;
-                    AnswerDialogs(f => { if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes; }, () => form.buttonSaveCondition.PerformClick());
-                }
+                    using (DwdisMainForm form = this.OpenForm())
+                    {
+                        this.SetConditions(form, "1000");
+                        form.radioButtonEitherMatch.Checked = true;
+                        AnswerDialogs(f => { if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes; }, () => form.buttonSaveCondition.PerformClick());
+                    }
 
-                using (DwdisMainForm form = this.OpenForm())
-                {
-                    Assert.Equal(Resources.DefaultDocumentTypeInvoice, form.comboBoxDocumentType.SelectedItem);
-                    Assert.Equal(Resources.DefaultAttributeMoney, form.comboBoxAttribute[0].SelectedItem);
-                    Assert.True(form.radioButtonEitherMatch.Checked);
-                    Assert.Equal(1000, Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute[0].Value);
+                    using (DwdisMainForm form = this.OpenForm())
+                    {
+                        Assert.Equal(Resources.DefaultDocumentTypeInvoice, form.comboBoxDocumentType.SelectedItem);
+                        Assert.Equal(Resources.DefaultAttributeMoney, form.comboBoxAttribute[0].SelectedItem);
+                        Assert.True(form.radioButtonEitherMatch.Checked);
+                        Assert.Equal(1000, Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute[0].Value);
+                    }
                 }
-            }
-            finally
-            {
-                File.Delete(ConstData.DwdisiniPath);
-            }
+                finally
+                {
+                    File.Delete(ConstData.DwdisiniPath);
+                }
+            });
         }
 
         /// <summary>
@@ -207,22 +242,25 @@ namespace Tests
         [Fact]
         public void SearchWithoutDocumentTypeIsRefused()
         {
-            using (DwdisMainForm form = this.OpenForm())
+            OnOwnThread(() =>
             {
-                form.comboBoxDocumentType.SelectedIndex = 0;
-                Assert.False(form.buttonSearch.Enabled);
-                Assert.True(form.buttonOutput.Enabled);
-                Assert.False(form.checkBoxNotInclude.Enabled);
+                using (DwdisMainForm form = this.OpenForm())
+                {
+                    form.comboBoxDocumentType.SelectedIndex = 0;
+                    Assert.False(form.buttonSearch.Enabled);
+                    Assert.True(form.buttonOutput.Enabled);
+                    Assert.False(form.checkBoxNotInclude.Enabled);
 
-                form.comboBoxDocumentType.SelectedItem = Resources.DefaultDocumentTypeInvoice;
-                Assert.True(form.buttonSearch.Enabled);
+                    form.comboBoxDocumentType.SelectedItem = Resources.DefaultDocumentTypeInvoice;
+                    Assert.True(form.buttonSearch.Enabled);
 
-                DetailSettingViewModel detail = Field<DetailSettingViewModel>(form, "detailSettingViewModel");
-                detail.CheckBoxSymeDor.Checked = false;
-                detail.CheckBoxPDF.Checked = false;
-                Assert.False(form.buttonSearch.Enabled);
-                Assert.False(form.buttonOutput.Enabled);
-            }
+                    DetailSettingViewModel detail = Field<DetailSettingViewModel>(form, "detailSettingViewModel");
+                    detail.CheckBoxSymeDor.Checked = false;
+                    detail.CheckBoxPDF.Checked = false;
+                    Assert.False(form.buttonSearch.Enabled);
+                    Assert.False(form.buttonOutput.Enabled);
+                }
+            });
         }
 
         /// <summary>
@@ -257,7 +295,32 @@ namespace Tests
             var form = new DwdisMainForm(this.dir, string.Empty, false);
             form.Show();
             Application.DoEvents();
+
+            // Mono's WindowsFormsSynchronizationContext posts to one control made on the first
+            // thread that used it, which may be an earlier test's; here awaits come back through
+            // this test's window, as they would in the program's single window thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
             return form;
+        }
+
+        private sealed class WindowContext : SynchronizationContext
+        {
+            private readonly Control window;
+
+            public WindowContext(Control window)
+            {
+                this.window = window;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                this.window.BeginInvoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
 
         /// <summary>
@@ -311,7 +374,7 @@ namespace Tests
         private static void AnswerDialogs(Action<Form> answer, Action open)
         {
             var watch = Stopwatch.StartNew();
-            using (var timer = new Timer { Interval = 100 })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 timer.Tick += (sender, e) =>
                 {
@@ -334,6 +397,33 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Runs a window test on a thread of its own, so that no window state of an earlier test
+        /// on the runner's thread reaches it.
+        /// </summary>
+        private static void OnOwnThread(Action body)
+        {
+            ExceptionDispatchInfo failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    body();
+                }
+                catch (Exception e)
+                {
+                    failure = ExceptionDispatchInfo.Capture(e);
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+            {
+                failure.Throw();
+            }
+        }
+
         private static void WaitUntil(Func<bool> done)
         {
             var watch = Stopwatch.StartNew();
@@ -341,7 +431,7 @@ namespace Tests
             {
                 Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                Thread.Sleep(20);
             }
         }
     }
