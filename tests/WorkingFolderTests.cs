@@ -1,0 +1,265 @@
+namespace Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.Text.RegularExpressions;
+    using System.Runtime.InteropServices;
+    using System.Threading;
+    using System.Windows.Forms;
+    using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder;
+    using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIForms;
+    using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
+    using Microsoft.Win32;
+    using SignInService;
+    using Xunit;
+
+    /// <summary>
+    /// The Working Folder stand-in on a free port, checking bearer tokens with a sign-in stand-in,
+    /// with an empty data folder of its own.
+    /// </summary>
+    public class WorkingFolderStandIn : IDisposable
+    {
+        public const string ExtKey = @"SOFTWARE\DRAVONOR\SymeDor Document Information Entry\ExtDWDI";
+        private Process server;
+        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "wf-" + Guid.NewGuid().ToString("N"));
+        public readonly string WorkDir = Path.Combine(Path.GetTempPath(), "wfwork-" + Guid.NewGuid().ToString("N"));
+
+        public string Server { get; private set; }
+
+        /// <summary>
+        /// Bearer token handed in CheckInfo; null lets the client take the sign-in's token.
+        /// </summary>
+        public string Token { get; protected set; }
+
+        public CommunicationOptions Options
+        {
+            get { return new CommunicationOptions { logFlag = true, logPath = WorkDir + "|wf_", loginTimeOut = 30000, operationTimeOut = 30000 }; }
+        }
+
+        /// <summary>
+        /// Starts the server once, checking tokens with the sign-in service at signInUrl.
+        /// </summary>
+        public void Start(string signInUrl)
+        {
+            if (server != null)
+            {
+                return;
+            }
+            Directory.CreateDirectory(WorkDir);
+            string outDir = Path.GetDirectoryName(new Uri(typeof(WFServer).Assembly.CodeBase).LocalPath);
+            int port = FreePort();
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(outDir, "WorkingFolderServer.exe") + "\" " + port + " \"" + DataDir + "\" " + signInUrl + "api/userinfo")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            Assert.Equal("listening", server.StandardOutput.ReadLine());
+            Server = "http://127.0.0.1:" + port + "/";
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ExtKey))
+            {
+                key.SetValue("RETRY_TIMES", 2, RegistryValueKind.DWord);
+                key.SetValue("RETRY_INTERVAL", 50, RegistryValueKind.DWord);
+            }
+        }
+
+        public CheckInfo Check()
+        {
+            return new CheckInfo { baseUrl = Server, cabinetId = "cab1", accessToken = Token };
+        }
+
+        /// <summary>
+        /// A seeded drawer of the stand-in's cabinet.
+        /// </summary>
+        public DWDIUrlInfo Drawer(string id, bool efsm = false)
+        {
+            return new DWDIUrlInfo(Server.TrimEnd('/'), "cab1", id, string.Empty, efsm);
+        }
+
+        public string NewFile(string name, string text)
+        {
+            string path = Path.Combine(WorkDir, Guid.NewGuid().ToString("N"), name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        public ObjectNode[] List(string objectId, bool files = true)
+        {
+            ObjectNode[] nodes;
+            new WFServer().GetObjectList2(Check(), Options, objectId, out nodes, true, files);
+            return nodes ?? new ObjectNode[0];
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public virtual void Dispose()
+        {
+            if (server != null)
+            {
+                server.Kill();
+                server.WaitForExit();
+                Directory.Delete(DataDir, true);
+                Directory.Delete(WorkDir, true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The stand-in with a sign-in service of its own and a token got from it with the
+    /// authorization-code grant, for calling WFServer directly.
+    /// </summary>
+    public sealed class WorkingFolderServerFixture : WorkingFolderStandIn
+    {
+        private readonly SignInServer signIn = new SignInServer(FreePort(), "user01", "Yamada", "Taro");
+
+        public WorkingFolderServerFixture()
+        {
+            signIn.Start();
+            Start(signIn.Url);
+            const string redirect = "http://127.0.0.1/wftests";
+            HttpWebRequest authorize = (HttpWebRequest)WebRequest.Create(signIn.Url + "authorize?response_type=code&client_id=wftests&redirect_uri=" + Uri.EscapeDataString(redirect));
+            authorize.AllowAutoRedirect = false;
+            string code;
+            using (WebResponse response = authorize.GetResponse())
+            {
+                code = Regex.Match(response.Headers["Location"], "code=([^&]+)").Groups[1].Value;
+            }
+            using (WebClient client = new WebClient())
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                string reply = client.UploadString(signIn.Url + "token", "grant_type=authorization_code&client_id=wftests&code=" + code + "&redirect_uri=" + Uri.EscapeDataString(redirect));
+                Token = Regex.Match(reply, "\"access_token\":\"([^\"]+)\"").Groups[1].Value;
+            }
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            signIn.Stop();
+        }
+    }
+
+    /// <summary>
+    /// The WFServer calls the plug-in's jobs rest on, against the stand-ins.
+    /// </summary>
+    public class WorkingFolderServerTests : IClassFixture<WorkingFolderServerFixture>
+    {
+        private readonly WorkingFolderServerFixture fx;
+
+        public WorkingFolderServerTests(WorkingFolderServerFixture fixture)
+        {
+            fx = fixture;
+        }
+
+        [Fact]
+        public void FolderCallsListReadCreateAndMove()
+        {
+            WFServer server = new WFServer();
+            CommunicationOptions options = fx.Options;
+            string first, second;
+            string name = "m-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            server.CreateFolder(fx.Check(), options, "publicDrawer-1", name, out first);
+            server.CreateFolder(fx.Check(), options, "publicDrawer-1", name + "-2", out second);
+            FolderProperty[] folderProp;
+            server.GetFolderProperty(fx.Check(), options, first, out folderProp);
+            Assert.Equal("publicDrawer-1", folderProp[0].drawerID);
+
+            server.MoveObject(fx.Check(), options, second, first);
+            Assert.Equal(name + "-2", fx.List(first).Single().name);
+            Assert.DoesNotContain(fx.List("publicDrawer-1"), n => n.uri == second);
+
+            ObjectNode[] drawers = fx.List(string.Empty);
+            Assert.DoesNotContain(drawers, n => n.name == "Group");
+            Assert.False(drawers.Single(n => n.name == "Reference").writable);
+            COMException denied = Assert.Throws<COMException>(() => server.CreateFolder(fx.Check(), options, "publicDrawer-2", "x", out first));
+            Assert.Equal(unchecked((int)0x80082013), denied.ErrorCode);
+        }
+
+        [Fact]
+        public void DocumentCallsDownloadLockAndThumbnail()
+        {
+            WFServer server = new WFServer();
+            CommunicationOptions options = fx.Options;
+            string uri;
+            string source = fx.NewFile("doc.txt", "content of doc");
+            server.UploadFile(fx.Check(), options, "publicDrawer-1", new FileProperty { saveBehavior = "rename" }, source, false, out uri);
+
+            FileProperty[] prop;
+            server.GetFileProperty(fx.Check(), options, uri, out prop);
+            Assert.Equal("doc.txt", prop[0].name);
+            Assert.Equal(14u, prop[0].fileSize);
+            Assert.True(prop[0].writable);
+
+            server.LockFile(fx.Check(), options, uri);
+            server.GetFileProperty(fx.Check(), options, uri, out prop);
+            Assert.False(string.IsNullOrEmpty(prop[0].lockedByName));
+            server.UnLockFile(fx.Check(), options, uri);
+            server.GetFileProperty(fx.Check(), options, uri, out prop);
+            Assert.True(string.IsNullOrEmpty(prop[0].lockedByName));
+
+            string target = Path.Combine(fx.WorkDir, Guid.NewGuid().ToString("N") + ".txt");
+            string newName;
+            server.DownloadFile(fx.Check(), options, uri, target, false, out newName);
+            Assert.Equal("content of doc", File.ReadAllText(target));
+
+            IntPtr thumbnail;
+            server.GetThumbnail(fx.Check(), options, uri, "S", out thumbnail);
+            using (System.Drawing.Image image = System.Drawing.Image.FromHbitmap(thumbnail))
+            {
+                Assert.True(image.Width > 0);
+            }
+
+            // Download with delete: locks, downloads, unlocks and removes the document.
+            server.DownloadFile(fx.Check(), options, uri, target, true, out newName);
+            Assert.DoesNotContain(fx.List("publicDrawer-1"), n => n.uri == uri);
+        }
+
+        [Fact]
+        public void AServerBusyUploadIsRetriedAsConfigured()
+        {
+            WFServer server = new WFServer();
+            CommunicationOptions options = fx.Options;
+            string uri;
+            File.WriteAllText(Path.Combine(fx.DataDir, "busy"), "2");
+            server.UploadFile(fx.Check(), options, "publicDrawer-1", new FileProperty { saveBehavior = "rename" }, fx.NewFile("busy.txt", "b"), false, out uri);
+            Assert.StartsWith("document-", uri);
+
+            // RETRY_TIMES = 2: three tries, then the busy code.
+            File.WriteAllText(Path.Combine(fx.DataDir, "busy"), "3");
+            COMException busy = Assert.Throws<COMException>(() =>
+                server.UploadFile(fx.Check(), options, "publicDrawer-1", new FileProperty { saveBehavior = "rename" }, fx.NewFile("busy.txt", "b"), false, out uri));
+            Assert.Equal(-2146951146, busy.ErrorCode);
+        }
+
+        [Fact]
+        public void AnExpiredTokenAsksForANewSignIn()
+        {
+            CheckInfo info = fx.Check();
+            info.accessToken = "expired-token";
+            ObjectNode[] nodes;
+            COMException ex = Assert.Throws<COMException>(() =>
+                new WFServer().GetObjectList(info, fx.Options, "publicDrawer-1", out nodes));
+            Assert.Equal(unchecked((int)0x80082043), ex.ErrorCode);
+        }
+        [Fact]
+        public void ATooLongFolderNameIsRefusedBeforeSending()
+        {
+            string folderId;
+            COMException tooLong = Assert.Throws<COMException>(() =>
+                new WFServer().CreateFolder(fx.Check(), fx.Options, "publicDrawer-1", new string('x', 256), out folderId));
+            Assert.Equal(-2147221298, tooLong.ErrorCode);
+        }
+    }
+}
