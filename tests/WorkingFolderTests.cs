@@ -14,6 +14,7 @@ namespace Tests
     using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder;
     using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIForms;
     using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
+    using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes;
     using Microsoft.Win32;
     using SignInService;
     using Xunit;
@@ -261,5 +262,166 @@ namespace Tests
                 new WFServer().CreateFolder(fx.Check(), fx.Options, "publicDrawer-1", new string('x', 256), out folderId));
             Assert.Equal(-2147221298, tooLong.ErrorCode);
         }
+    }
+
+    /// <summary>
+    /// The Working Folder plug-in (WFOperation) and the WFServer calls it rests on. It signs in
+    /// through AuthMgr's one server object of the process, so it shares the "SignIn" collection.
+    /// </summary>
+    [Collection("SignIn")]
+    public class WorkingFolderTests : IClassFixture<WorkingFolderStandIn>
+    {
+        private readonly WorkingFolderStandIn fx;
+        private readonly SignInStandIn signIn;
+
+        /// <summary>
+        /// Points the plug-in's SERVER setting at the stand-in and signs in as the plug-in does.
+        /// </summary>
+        public WorkingFolderTests(WorkingFolderStandIn fixture, SignInStandIn signIn)
+        {
+            fx = fixture;
+            this.signIn = signIn;
+            fx.Start(signIn.Service.Url);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(WorkingFolderStandIn.ExtKey))
+            {
+                key.SetValue("SERVER", fx.Server);
+            }
+            WFOperation.LogFolderPath = fx.WorkDir;
+            Assert.Equal(0, DWDIWebAPIOperation.RecordTrueAuthencation(IntPtr.Zero));
+        }
+
+        private Exception formError;
+
+        /// <summary>
+        /// Runs an action on the first open form of type T once it shows (the test thread is
+        /// blocked in that form's modal loop meanwhile). A failing action closes the form; FormDone
+        /// rethrows its exception.
+        /// </summary>
+        private void OnForm<T>(Action<T> action, string typeName = null) where T : Form
+        {
+            new Thread(() =>
+            {
+                for (int i = 0; i < 200; i++)
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
+                    if (form != null)
+                    {
+                        Thread.Sleep(300);
+                        form.Invoke(new Action(() =>
+                        {
+                            try
+                            {
+                                action(form);
+                            }
+                            catch (Exception ex)
+                            {
+                                formError = ex;
+                                form.Close();
+                            }
+                        }));
+                        return;
+                    }
+                    Thread.Sleep(100);
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        private void FormDone()
+        {
+            if (formError != null)
+            {
+                throw formError;
+            }
+        }
+
+        [Fact]
+        public void SelectWFFolderReturnsTheChosenDrawer()
+        {
+            OnForm<DWDIWFAddressTreeForm>(form =>
+            {
+                TreeView tree = form.Controls.OfType<TreeView>().Single();
+                TreeNode cabinet = tree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("Cabinet 1", cabinet.Text);
+                cabinet.Expand();
+                string[] drawers = cabinet.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                Assert.Equal(new[] { "Evidence", "Reference", "Shared" }, drawers);
+                tree.SelectedNode = cabinet.Nodes.Cast<TreeNode>().Single(n => n.Text == "Shared");
+                form.AcceptButton.PerformClick();
+            });
+            DWDIUrlInfo urlInfo;
+            new WFOperation().SelectWFFolder(out urlInfo, IntPtr.Zero);
+            FormDone();
+            Assert.NotNull(urlInfo);
+            Assert.Equal("cab1", urlInfo.CabinetID);
+            Assert.Equal("publicDrawer-1", urlInfo.FolderID);
+            Assert.False(urlInfo.IsEfsmPublicDrawer);
+        }
+
+        [Fact]
+        public void LogoutAfterConfirmationSignsOut()
+        {
+            Assert.True(WFOperation.IsLogin);
+            OnForm<Form>(box => box.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK || b.Text == "OK").PerformClick(), "MessageBoxForm");
+            new WFOperation().Logout(fx.Drawer("publicDrawer-1"));
+            FormDone();
+            Assert.False(WFOperation.IsLogin);
+            Assert.False(DWDIWebAPIOperation.UserIsCredible);
+        }
+
+        [Fact]
+        public void AnAccessTokenTheServerRefusesIsRenewedOnce()
+        {
+            string token = AuthManager.GetToken(false);
+            signIn.Revoke(token);
+            Assert.Contains(fx.List(string.Empty), n => n.name == "Shared");
+            Assert.NotEqual(token, AuthManager.GetToken(false));
+        }
+
+        [Fact]
+        public void PushFileToWFCreatesTheMissingFoldersAndUploads()
+        {
+            string top = "in-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DWDIUrlInfo urlInfo = fx.Drawer("publicDrawer-1");
+            List<string> files = new List<string> { fx.NewFile("a.txt", "first"), fx.NewFile("b.txt", "second") };
+            string msg;
+            int result = new WFOperation().PushFileToWF(ref urlInfo, top + "\\sub", files, IntPtr.Zero, null, IntPtr.Zero, out msg);
+            Assert.Equal(0, result);
+
+            ObjectNode topFolder = fx.List("publicDrawer-1").Single(n => n.name == top);
+            ObjectNode sub = fx.List(topFolder.uri).Single();
+            Assert.Equal("sub", sub.name);
+            Assert.Equal(sub.uri, urlInfo.FolderID);
+            Assert.Equal(new[] { "a.txt", "b.txt" }, fx.List(sub.uri).Select(n => n.name).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void EvidenceFieldsAreListedAndUploadedIntoAnEvidenceDrawer()
+        {
+            EvidenceSettingInfoProperty[] settings = null;
+            new WFOperation().GetEvidenceSettingInfoProperty(fx.Drawer("efsmPublicDrawer-4", true), ref settings, IntPtr.Zero);
+            Assert.Equal(6, settings.Length);
+            Assert.Equal("transactionAmount", settings[0].id);
+
+            DWDIUrlInfo urlInfo = fx.Drawer("efsmPublicDrawer-4", true);
+            string name = Guid.NewGuid().ToString("N") + ".txt";
+            EfsmFileEvidenceInfoObject evidence = new EfsmFileEvidenceInfoObject { transactionAmount = "1200", customer = "ACME" };
+            string msg;
+            Assert.Equal(0, new WFOperation().PushFileToWF(ref urlInfo, null, new List<string> { fx.NewFile(name, "x") }, IntPtr.Zero, evidence, IntPtr.Zero, out msg));
+            string props = File.ReadAllText(Path.Combine(fx.DataDir, "objects", fx.List("efsmPublicDrawer-4").Single(n => n.name == name).uri, "props.txt"));
+            Assert.Contains("transactionAmount=1200", props);
+            Assert.Contains("customer=ACME", props);
+        }
+
+        [Fact]
+        public void AFolderNameTheClientRefusesIsNotSent()
+        {
+            DWDIUrlInfo urlInfo = fx.Drawer("publicDrawer-1");
+            string msg;
+            int result = new WFOperation().PushFileToWF(ref urlInfo, "bad:name", new List<string> { fx.NewFile("c.txt", "x") }, IntPtr.Zero, null, IntPtr.Zero, out msg);
+            Assert.Equal(unchecked((int)0x800401CD), result);
+            Assert.DoesNotContain(fx.List("publicDrawer-1"), n => n.name.StartsWith("bad"));
+            WFOperation.wfProgressFormController.CloseProgressForm();
+        }
+
     }
 }

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel.Classes;
+using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes;
 
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
 {
@@ -16,7 +17,9 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
     /// cabinets, version, {cabinet}/session, {cabinet}/children (drawers),
     /// {cabinet}/objects/{id}[/children|/permission|/folders|/move|/documents|/content|/lock|/thumbnail],
     /// {cabinet}/evidenceSettings. Replies are flat JSON. A busy server (503) is thrown as the
-    /// server-busy HRESULT; other HTTP errors stay WebExceptions for the services to map.
+    /// server-busy HRESULT; other HTTP errors stay WebExceptions for the services to map. The token
+    /// is checkInfo's one when given, else the sign-in's; a sign-in token the server refuses (401)
+    /// is refreshed once and the request sent again.
     /// </summary>
     public class WorkingFolderWebAPIInvoker
     {
@@ -37,21 +40,23 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
         private readonly string baseUrl;
         private readonly CheckInfo checkInfo;
         private readonly CommunicationOptions options;
-        private readonly string accessToken;
+        private readonly bool tokenFromSignIn;
+        private string accessToken;
         private readonly IWebProxy proxy;
         private volatile bool canceled;
         private HttpWebRequest currentRequest;
 
         /// <summary>
-        /// Makes an invoker for the cabinet of checkInfo, signed with the given token.
+        /// Makes an invoker for the cabinet of checkInfo.
         /// </summary>
-        public WorkingFolderWebAPIInvoker(CheckInfo checkInfo, CommunicationOptions options, string accessToken, IWebProxy proxy)
+        public WorkingFolderWebAPIInvoker(CheckInfo checkInfo, CommunicationOptions options, IWebProxy proxy)
         {
             string url = checkInfo.baseUrl ?? string.Empty;
             this.baseUrl = url.EndsWith("/") ? url : url + "/";
             this.checkInfo = checkInfo;
             this.options = options;
-            this.accessToken = accessToken;
+            this.tokenFromSignIn = string.IsNullOrEmpty(checkInfo.accessToken);
+            this.accessToken = tokenFromSignIn ? AuthManager.GetToken(false) : checkInfo.accessToken;
             this.proxy = proxy;
         }
 
@@ -220,13 +225,15 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
         /// </summary>
         public void Download(string objectId, string destPath)
         {
-            HttpWebRequest request = CreateRequest("GET", ObjectPath(objectId, "content"));
-            using (HttpWebResponse response = GetResponse(request))
-            using (Stream source = response.GetResponseStream())
-            using (FileStream target = new FileStream(destPath, FileMode.Create, FileAccess.Write))
+            Request("GET", ObjectPath(objectId, "content"), null, response =>
             {
-                Copy(source, target);
-            }
+                using (Stream source = response.GetResponseStream())
+                using (FileStream target = new FileStream(destPath, FileMode.Create, FileAccess.Write))
+                {
+                    Copy(source, target);
+                }
+                return true;
+            });
         }
 
         /// <summary>
@@ -246,19 +253,19 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
         {
             string path = ObjectPath(parentId, "documents") + "?name=" + Uri.EscapeDataString(Path.GetFileName(fileName))
                 + Query("duplicationMode", string.IsNullOrEmpty(saveBehavior) ? "rename" : saveBehavior) + fields;
-            HttpWebRequest request = CreateRequest("POST", path);
-            request.ContentType = "application/octet-stream";
-            request.AllowWriteStreamBuffering = false;
-            string reply;
-            using (FileStream source = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            string reply = Request("POST", path, request =>
             {
-                request.ContentLength = source.Length;
-                using (Stream target = request.GetRequestStream())
+                request.ContentType = "application/octet-stream";
+                request.AllowWriteStreamBuffering = false;
+                using (FileStream source = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
-                    Copy(source, target);
+                    request.ContentLength = source.Length;
+                    using (Stream target = request.GetRequestStream())
+                    {
+                        Copy(source, target);
+                    }
                 }
-            }
-            reply = ReadReply(request);
+            }, ReadReply);
             if (isDeleteFlg)
             {
                 File.Delete(fileName);
@@ -347,27 +354,29 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
         /// </summary>
         private string Send(string method, string path, string jsonBody)
         {
-            HttpWebRequest request = CreateRequest(method, path);
+            Action<HttpWebRequest> writeBody = null;
             if (jsonBody != null)
             {
-                byte[] body = Encoding.UTF8.GetBytes(jsonBody);
-                request.ContentType = "application/json; charset=utf-8";
-                request.ContentLength = body.Length;
-                using (Stream stream = request.GetRequestStream())
+                writeBody = request =>
                 {
-                    stream.Write(body, 0, body.Length);
-                }
+                    byte[] body = Encoding.UTF8.GetBytes(jsonBody);
+                    request.ContentType = "application/json; charset=utf-8";
+                    request.ContentLength = body.Length;
+                    using (Stream stream = request.GetRequestStream())
+                    {
+                        stream.Write(body, 0, body.Length);
+                    }
+                };
             }
             else if (method != "GET")
             {
-                request.ContentLength = 0;
+                writeBody = request => request.ContentLength = 0;
             }
-            return ReadReply(request);
+            return Request(method, path, writeBody, ReadReply);
         }
 
-        private string ReadReply(HttpWebRequest request)
+        private static string ReadReply(HttpWebResponse response)
         {
-            using (HttpWebResponse response = GetResponse(request))
             using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
             {
                 return reader.ReadToEnd();
@@ -375,32 +384,48 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel
         }
 
         /// <summary>
-        /// The response; a busy server becomes the server-busy COMException, a cancelled
-        /// request the cancel one.
+        /// Sends a request and reads its response. A busy server becomes the server-busy
+        /// COMException, a cancelled request the cancel one; a refused sign-in token is refreshed
+        /// once and the request sent again.
         /// </summary>
-        private HttpWebResponse GetResponse(HttpWebRequest request)
+        private T Request<T>(string method, string path, Action<HttpWebRequest> writeBody, Func<HttpWebResponse, T> readReply)
         {
-            try
+            for (bool refreshed = false; ; refreshed = true)
             {
-                return (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException ex)
-            {
-                if (canceled)
+                HttpWebRequest request = CreateRequest(method, path);
+                try
                 {
-                    throw new COMException("canceled", CANCELLED);
-                }
-                HttpWebResponse response = ex.Response as HttpWebResponse;
-                if (response != null && response.StatusCode == HttpStatusCode.ServiceUnavailable)
-                {
-                    string code;
-                    using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                    if (writeBody != null)
                     {
-                        code = WFJSONHelper.ParseError(reader.ReadToEnd());
+                        writeBody(request);
                     }
-                    throw new COMException(code, SERVER_BUSY);
+                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                    {
+                        return readReply(response);
+                    }
                 }
-                throw;
+                catch (WebException ex)
+                {
+                    if (canceled)
+                    {
+                        throw new COMException("canceled", CANCELLED);
+                    }
+                    HttpWebResponse response = ex.Response as HttpWebResponse;
+                    if (response != null && response.StatusCode == HttpStatusCode.Unauthorized && tokenFromSignIn && !refreshed)
+                    {
+                        string token = AuthManager.GetToken(true);
+                        if (!string.IsNullOrEmpty(token) && token != accessToken)
+                        {
+                            accessToken = token;
+                            continue;
+                        }
+                    }
+                    if (response != null && response.StatusCode == HttpStatusCode.ServiceUnavailable)
+                    {
+                        throw new COMException(WFJSONHelper.ParseError(ReadReply(response)), SERVER_BUSY);
+                    }
+                    throw;
+                }
             }
         }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel;
-using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel.Classes;
 
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel.Classes
 {
@@ -17,12 +16,10 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel.Clas
         private static readonly Dictionary<string, string[]> cookies = new Dictionary<string, string[]>();
 
         /// <summary>
-        /// Makes an invoker for the cabinet of checkInfo. The bearer token is checkInfo's one when
-        /// given, else the one the sign-in holds; the proxy comes from the options.
+        /// Makes an invoker for the cabinet of checkInfo, through the proxy of the options.
         /// </summary>
         public static WorkingFolderWebAPIInvoker CreateWorkingFolderWebApiInvoker(CheckInfo checkInfo, CommunicationOptions options)
         {
-            string token = string.IsNullOrEmpty(checkInfo.accessToken) ? AuthManager.GetToken(false) : checkInfo.accessToken;
             IWebProxy proxy = null;
             if (options.proxyUseFlag)
             {
@@ -33,7 +30,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel.Clas
                 }
                 proxy = webProxy;
             }
-            return new WorkingFolderWebAPIInvoker(checkInfo, options, token, proxy);
+            return new WorkingFolderWebAPIInvoker(checkInfo, options, proxy);
         }
 
         /// <summary>
