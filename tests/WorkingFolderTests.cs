@@ -153,8 +153,11 @@ namespace Tests
     }
 
     /// <summary>
-    /// The WFServer calls the plug-in's jobs rest on, against the stand-ins.
+    /// The WFServer calls the plug-in's jobs rest on, against the stand-ins. They share the sign-in
+    /// collection with the plug-in's tests, which use the same ExtDWDI key: Mono's registry loses
+    /// values and drops open keys when two threads of a process use one key at once.
     /// </summary>
+    [Collection("SignIn")]
     public class WorkingFolderServerTests : IClassFixture<WorkingFolderServerFixture>
     {
         private readonly WorkingFolderServerFixture fx;
