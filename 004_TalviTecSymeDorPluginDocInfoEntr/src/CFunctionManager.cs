@@ -25,7 +25,10 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         private const int maxFilePathLength = 259;
 
         /// <summary>Folder where documents for the Working Folder are made before the upload.</summary>
-        private static readonly string wfTempPath = Path.Combine(ConstData.TempPath, "WorkingFolder");
+        private static string wfTempPath
+        {
+            get { return Path.Combine(ConstData.TempPath, "WorkingFolder"); }
+        }
 
         /// <summary>User settings (dwdiini.xml) with the started button's settings read in.</summary>
         private UserConfigration userConfigration = new UserConfigration();
