@@ -14,18 +14,9 @@ namespace Tests
     {
         public static DialogResult Run<T>(T form, Action<T> steps, List<string> messages) where T : Form
         {
-            using (var closer = new Timer { Interval = 200 })
+            using (MessageBoxCloser(messages))
             {
                 Exception failure = null;
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                closer.Start();
                 form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
                 {
                     try
@@ -45,6 +36,24 @@ namespace Tests
                 }
                 return result;
             }
+        }
+
+        /// <summary>
+        /// A started timer that closes every message box shown on this thread, keeping the text.
+        /// </summary>
+        public static Timer MessageBoxCloser(List<string> messages)
+        {
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            closer.Start();
+            return closer;
         }
     }
 }

@@ -27,6 +27,14 @@ namespace Tests
 
         public DocInfoEntryFunctionTests()
         {
+            useProductFolder(root);
+        }
+
+        /// <summary>
+        /// Points the program's settings, temporary and log paths into a folder of the test.
+        /// </summary>
+        internal static void useProductFolder(string root)
+        {
             ConstData.ProductPath = root;
             ConstData.UserConfigPath = Path.Combine(root, "dwdiini.xml");
             ConstData.TempPath = Path.Combine(root, "Temp");
@@ -45,7 +53,7 @@ namespace Tests
         /// <summary>
         /// A settings file holding one button "Clone1" that files "Invoice" documents into a folder.
         /// </summary>
-        private UserConfigration settingsWithButton(string buttonName, string rootFolder)
+        internal static UserConfigration settingsWithButton(string buttonName, string rootFolder)
         {
             var settings = new UserConfigration();
             settings.CreateDefaultSettingFromCode();
@@ -241,7 +249,7 @@ namespace Tests
         /// <summary>
         /// Registers each document as the entry dialog does: its own values, the button's type.
         /// </summary>
-        private static List<ulong> registerEach(string source, List<string> files, string buttonName)
+        internal static List<ulong> registerEach(string source, List<string> files, string buttonName)
         {
             var functionManager = new CFunctionManager();
             functionManager.Init(source, files);
@@ -259,7 +267,7 @@ namespace Tests
         /// <summary>
         /// A document made by the desk from a one-pixel image, with a customer attribute.
         /// </summary>
-        private string makeDocument(string folder, string name, string customer)
+        internal static string makeDocument(string folder, string name, string customer)
         {
             string image = Path.Combine(folder, name + ".bmp");
             using (var bitmap = new System.Drawing.Bitmap(1, 1))

@@ -329,11 +329,13 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             this.comboBoxDestination.FormattingEnabled = true;
             this.comboBoxDestination.Items.AddRange(new object[] {
             "フォルダ",
-            "SymeDor Desk のトレイ"});
+            "SymeDor Desk のトレイ",
+            "Working Folder"});
             this.comboBoxDestination.Location = new System.Drawing.Point(140, 48);
             this.comboBoxDestination.Name = "comboBoxDestination";
             this.comboBoxDestination.Size = new System.Drawing.Size(300, 20);
             this.comboBoxDestination.TabIndex = 3;
+            this.comboBoxDestination.SelectionChangeCommitted += new System.EventHandler(this.comboBoxDestination_SelectionChangeCommitted);
             // 
             // labelRootFolder
             // 

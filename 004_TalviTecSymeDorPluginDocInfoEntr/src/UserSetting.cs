@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder;
 using TalviTec.SymeDor.Plugin.DocInfoEntry.Properties;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
@@ -126,6 +127,26 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         private void buttonTray_Click(object sender, EventArgs e)
         {
             browseFolder(this.textBoxTray);
+        }
+
+        /// <summary>
+        /// Working Folder を選んだときは、そのフォルダを選んでボタンの登録先にします。選ばなければ元の登録先に戻します。
+        /// </summary>
+        private void comboBoxDestination_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            if (this.comboBoxDestination.SelectedIndex + (int)RegistTo.FOLDER != (int)RegistTo.WORKINGFOLDER)
+            {
+                return;
+            }
+            DWDIUrlInfo urlInfo;
+            WFOperation.LogFolderPath = ConstData.LogPath;
+            new WFOperation().SelectWFFolder(out urlInfo, this.Handle);
+            if (urlInfo == null)
+            {
+                selectIndex(this.comboBoxDestination, (int)this.configration.Config.RegistDestination - (int)RegistTo.FOLDER);
+                return;
+            }
+            this.configration.Config.RegistWFInformation = new WFInformation() { ServerURL = urlInfo.Server, CabinetID = urlInfo.CabinetID, FolderID = urlInfo.FolderID, WebAddress = urlInfo.WebAddress, IsEfsmPublicDrawer = urlInfo.IsEfsmPublicDrawer };
         }
 
         private void buttonLogPath_Click(object sender, EventArgs e)
@@ -291,7 +312,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         {
             UserConfig config = this.configration.Config;
             config.SelectDocumentTypeName = (this.comboBoxDocType.SelectedItem as string) ?? string.Empty;
-            // 一覧にない登録先（Working Folder）は変えません
+            // 選択がなければ登録先は変えません
             if (this.comboBoxDestination.SelectedIndex >= 0)
             {
                 config.RegistDestination = (RegistTo)(this.comboBoxDestination.SelectedIndex + (int)RegistTo.FOLDER);
