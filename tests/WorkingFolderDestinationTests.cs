@@ -7,7 +7,6 @@ namespace Tests
     using DravoNor.FB.SymeDor.ExtendedFolder.WorkingFolder;
     using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder;
     using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
-    using Microsoft.Win32;
     using TalviTec.SymeDor.Plugin.DocInfoEntry;
     using Xunit;
 
@@ -53,10 +52,10 @@ namespace Tests
             button.RegistDestination = RegistTo.WORKINGFOLDER;
             button.RegistWFInformation = new WFInformation { ServerURL = fx.Server.TrimEnd('/'), CabinetID = "cab1", FolderID = drawer, IsEfsmPublicDrawer = isEvidenceDrawer };
             settings.WriteUserConfig(ConstData.UserConfigPath);
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(WorkingFolderStandIn.ExtKey))
-            {
-                key.SetValue("SERVER", fx.Server);
-            }
+            // The plug-in reads its SERVER setting once per process.
+            CheckInfo authInfo = DWDIWebAPIOperation.AuthInfo;
+            authInfo.baseUrl = fx.Server;
+            DWDIWebAPIOperation.AuthInfo = authInfo;
         }
 
         private string[] stagedFiles()
@@ -66,13 +65,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// Two documents go into the folder their folder rule names (made in the drawer), named by
+        /// Signed out, the registration signs in through the plug-in. Two documents go into the
+        /// folder their folder rule names (made in the drawer), named by
         /// the file rule, with their attributes in the document and the evidence field on the
         /// server; nothing stays in the temporary folder.
         /// </summary>
         [Fact]
         public void RegistrationUploadsTwoDocumentsIntoTheFolderPath()
         {
+            AuthorizationManagerWrapper.Instance.Logout();
+            AuthorizationManagerWrapper.Instance.ClearAuthorizationInfo();
             writeButton("efsmPublicDrawer-4", true);
             var files = new List<string> { DocInfoEntryFunctionTests.makeDocument(source, "scan1", "ACME"), DocInfoEntryFunctionTests.makeDocument(source, "scan2", "Globex") };
 
