@@ -26,13 +26,7 @@ namespace Tests
 
         public EntryFormTests()
         {
-            ConstData.ProductPath = root;
-            ConstData.UserConfigPath = Path.Combine(root, "dwdiini.xml");
-            ConstData.TempPath = Path.Combine(root, "Temp");
-            ConstData.PreViewPath = Path.Combine(root, "Temp", "PreView");
-            ConstData.OCRPath = Path.Combine(root, "Temp", "OCR");
-            ConstData.CsvPath = Path.Combine(root, "Temp", "CSV");
-            ConstData.LogPath = Path.Combine(root, "Logs");
+            DocInfoEntryFunctionTests.useProductFolder(root);
             source = Path.Combine(root, "source");
             target = Path.Combine(root, "target");
             Directory.CreateDirectory(source);
