@@ -2,6 +2,7 @@ namespace Tests
 {
     using System;
     using System.IO;
+    using Microsoft.Win32;
     using TalviTec.SymeDor.Plugin;
     using TalviTec.SymeDor.Plugin.DocInfoEntry;
     using TalviTec.SymeDor.Plugin.DocInfoEntry.Common;
@@ -64,14 +65,38 @@ namespace Tests
 
         /// <summary>
         /// Without its licence library and with no trial start recorded, the licence check that
-        /// DocInfoEntry shares with DocInfoSearch reports a mode the program refuses to start in.
+        /// DocInfoEntry shares with DocInfoSearch reports a mode the program refuses to start in;
+        /// a subscription ProductType in the product's and the desk's keys does not take the
+        /// subscription branch that would skip it.
         /// </summary>
         [Fact]
         public void LicenceCheckRefusesWithoutLicenceLibrary()
         {
-            using (var licence = new TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense())
+            string[] keys = { ConstData.ProductKey, ConstData.ProductDWKey, ConstData.ProductDWKey_FX };
+            try
             {
-                Assert.Equal(TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense.LicenseMode.Unexpected, licence.CurrentMode);
+                foreach (string name in keys)
+                {
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(name))
+                    {
+                        key.SetValue("ProductType", 2);
+                    }
+                    Assert.False(new InstallInfo(name).IsSubscribed);
+                }
+                using (var licence = new TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense())
+                {
+                    Assert.Equal(TalviTec.SymeDor.Plugin.DocInfoSearch.Common.AppLicense.LicenseMode.Unexpected, licence.CurrentMode);
+                }
+            }
+            finally
+            {
+                foreach (string name in keys)
+                {
+                    using (RegistryKey key = Registry.LocalMachine.OpenSubKey(name, true))
+                    {
+                        key?.DeleteValue("ProductType", false);
+                    }
+                }
             }
         }
 

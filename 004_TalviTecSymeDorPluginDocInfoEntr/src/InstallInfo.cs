@@ -1,4 +1,3 @@
-using System;
 using Microsoft.Win32;
 
 namespace TalviTec.SymeDor.Plugin
@@ -8,14 +7,17 @@ namespace TalviTec.SymeDor.Plugin
     /// </summary>
     internal class InstallInfo
     {
-        /// <summary>サブスクリプション版の ProductType (SUB, NEW_SUB)</summary>
-        private static readonly int[] SubscriptionTypes = { 2, 3 };
-
         /// <summary>インストールパス。インストールされていない場合は空文字列</summary>
         public string InstallPath { get; private set; }
 
-        /// <summary>サブスクリプション版としてインストールされているか</summary>
-        public bool IsSubscribed { get; private set; }
+        /// <summary>
+        /// サブスクリプション版としてインストールされているか。
+        /// サブスクリプションのサービスはここに無いため、レジストリの値にかかわらず常に false (未契約) です。
+        /// </summary>
+        public bool IsSubscribed
+        {
+            get { return false; }
+        }
 
         /// <summary>
         /// コンストラクタ
@@ -31,8 +33,6 @@ namespace TalviTec.SymeDor.Plugin
                     return;
                 }
                 this.InstallPath = key.GetValue("InstallPath") as string ?? string.Empty;
-                object productType = key.GetValue("ProductType");
-                this.IsSubscribed = productType is int && Array.IndexOf(SubscriptionTypes, (int)productType) >= 0;
             }
         }
     }
