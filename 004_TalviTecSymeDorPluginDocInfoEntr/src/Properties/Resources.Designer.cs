@@ -1218,7 +1218,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  ボタン設定を表示します。 に類似した文字列を検索します。
+        ///  プレビューなしで一括登録します。 に類似した文字列を検索します。
         ///</summary>
         internal static string PROGRAM_OTHER_10 {
             get {
@@ -1236,7 +1236,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  バージョン情報を登録できませんでした。 に類似した文字列を検索します。
+        ///  ファイル数の引数が数値ではありません。 に類似した文字列を検索します。
         ///</summary>
         internal static string PROGRAM_OTHER_5 {
             get {
@@ -1254,7 +1254,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  引数が不正です。 に類似した文字列を検索します。
+        ///  登録画面を表示します。 に類似した文字列を検索します。
         ///</summary>
         internal static string PROGRAM_OTHER_7 {
             get {
@@ -1263,7 +1263,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  登録画面を表示します。 に類似した文字列を検索します。
+        ///  ボタン設定を表示します。 に類似した文字列を検索します。
         ///</summary>
         internal static string PROGRAM_OTHER_8 {
             get {
@@ -1272,7 +1272,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Properties {
         }
         
         /// <summary>
-        ///  ボタンを削除しました。 に類似した文字列を検索します。
+        ///  引数が不正です。 に類似した文字列を検索します。
         ///</summary>
         internal static string PROGRAM_OTHER_9 {
             get {
