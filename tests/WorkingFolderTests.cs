@@ -415,15 +415,40 @@ namespace Tests
             Assert.Contains("customer=ACME", props);
         }
 
+        /// <summary>
+        /// A folder or document the push cannot make fails it with the plug-in's message for that
+        /// step, shown once, and closes the progress form: a folder name the client refuses is not
+        /// sent, and the server refuses a document in the read-only drawer.
+        /// </summary>
         [Fact]
-        public void AFolderNameTheClientRefusesIsNotSent()
+        public void ARefusedFolderOrUploadReportsThePluginsMessageAndClosesTheProgressForm()
         {
             DWDIUrlInfo urlInfo = fx.Drawer("publicDrawer-1");
             string msg;
-            int result = new WFOperation().PushFileToWF(ref urlInfo, "bad:name", new List<string> { fx.NewFile("c.txt", "x") }, IntPtr.Zero, null, IntPtr.Zero, out msg);
-            Assert.Equal(unchecked((int)0x800401CD), result);
+            Assert.Equal(unchecked((int)0x800401CD), pushShowingMessages(ref urlInfo, "bad:name", "フォルダーを作成できませんでした。(0x800401CD)", out msg));
             Assert.DoesNotContain(fx.List("publicDrawer-1"), n => n.name.StartsWith("bad"));
-            WFOperation.wfProgressFormController.CloseProgressForm();
+
+            urlInfo = fx.Drawer("publicDrawer-2");
+            Assert.NotEqual(0, pushShowingMessages(ref urlInfo, null, "文書をアップロードできませんでした。(0x80082000)", out msg));
+            Assert.Empty(fx.List("publicDrawer-2"));
+        }
+
+        /// <summary>
+        /// Pushes one file, closing the message boxes it shows; the one message shown is the
+        /// expected one, handed back in msg, and no progress form is left open.
+        /// </summary>
+        private int pushShowingMessages(ref DWDIUrlInfo urlInfo, string folderPath, string expected, out string msg)
+        {
+            var shown = new List<string>();
+            int result;
+            using (DialogRunner.MessageBoxCloser(shown))
+            {
+                result = new WFOperation().PushFileToWF(ref urlInfo, folderPath, new List<string> { fx.NewFile("c.txt", "x") }, IntPtr.Zero, null, IntPtr.Zero, out msg);
+            }
+            Assert.Equal(expected, msg);
+            Assert.Equal(new[] { expected }, shown);
+            Assert.Empty(Application.OpenForms.OfType<DWDIWFProgressForm>());
+            return result;
         }
 
     }

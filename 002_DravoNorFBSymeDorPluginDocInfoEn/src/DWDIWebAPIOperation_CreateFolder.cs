@@ -1,3 +1,6 @@
+using System.Globalization;
+using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
+
 namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
 {
   /// <summary>
@@ -30,6 +33,22 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
       string folderId;
       WebapiServer.CreateFolder(this.CheckInfo, WebapiOptions, this.UrlInfo.FolderID, this.folderName, out folderId);
       this.FolderID = folderId;
+    }
+
+    /// <summary>
+    /// HRESULTからエラーを決定します。
+    /// </summary>
+    /// <param name="hResult">HRESULTです。</param>
+    /// <returns>エラー文字列</returns>
+    protected override string GetErrorForHResult(int hResult)
+    {
+      // 基底クラスが対応するコード(タイムアウト、ネットワーク)はその文言を、それ以外はフォルダー作成の失敗として表示します。
+      string error = base.GetErrorForHResult(hResult);
+      if (error.Length > 0)
+      {
+        return error;
+      }
+      return string.Format(CultureInfo.InvariantCulture, DWDIWFResource.ErrorCreateFolder, hResult);
     }
   }
 }

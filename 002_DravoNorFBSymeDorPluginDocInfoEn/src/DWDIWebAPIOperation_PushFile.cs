@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResources;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel;
 using DravoNor.FB.SymeDor.Plugin.DocInfoEntry.WFWebAPICommunicationModel;
 
@@ -55,6 +57,22 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
       string targetUri;
       WebapiServer.UploadFile(this.CheckInfo, WebapiOptions, this.UrlInfo.FolderID, property, this.filePath, this.isDeleteFlg, out targetUri);
       this.TargetURI = targetUri;
+    }
+
+    /// <summary>
+    /// HRESULTからエラーを決定します。
+    /// </summary>
+    /// <param name="hResult">HRESULTです。</param>
+    /// <returns>エラー文字列</returns>
+    protected override string GetErrorForHResult(int hResult)
+    {
+      // 基底クラスが対応するコード(タイムアウト、ネットワーク)はその文言を、それ以外はアップロードの失敗として表示します。
+      string error = base.GetErrorForHResult(hResult);
+      if (error.Length > 0)
+      {
+        return error;
+      }
+      return string.Format(CultureInfo.InvariantCulture, DWDIWFResource.ErrorUploadFile, hResult);
     }
   }
 }

@@ -191,8 +191,8 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
             }
             catch (Exception e)
             {
-                // The caller gets the exception's HRESULT; the progress form is not closed on this
-                // path.
+                // The caller gets the exception's HRESULT; the progress form was closed by the
+                // operation when it showed its message.
                 iResult = e.HResult;
                 msg = DWDIWebAPIOperation.ErrorMsg;
                 return (int)iResult;

@@ -141,6 +141,24 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder.DWDIResou
         }
         
         /// <summary>
+        ///   文書をアップロードできませんでした。(0x{0:X8}) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ErrorUploadFile {
+            get {
+                return ResourceManager.GetString("ErrorUploadFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   フォルダーを作成できませんでした。(0x{0:X8}) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ErrorCreateFolder {
+            get {
+                return ResourceManager.GetString("ErrorCreateFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Working Folder からサインアウトします。よろしいですか? に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string IDS_LOGOUT_CONTENT {
