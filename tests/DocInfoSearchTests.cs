@@ -35,10 +35,10 @@ namespace Tests
         public DocInfoSearchTests()
         {
             Directory.CreateDirectory(Path.Combine(this.dir, "sub"));
-            this.WriteDocument("a.xdw", Resources.DefaultDocumentTypeInvoice, 1200, "東京商事");
-            this.WriteDocument(Path.Combine("sub", "b.xdw"), Resources.DefaultDocumentTypeInvoice, 3000, "大阪商事");
-            this.WriteDocument("c.xdw", Resources.DefaultDocumentTypeInvoice, 500, "東京商事");
-            this.WriteDocument("d.xdw", Resources.DefaultDocumentTypeQuotation, 2000, "東京商事");
+            this.WriteDocument("a.xdw", Resources.DefaultDocumentTypeInvoice, 1200, "東京商事", "2026-02-10");
+            this.WriteDocument(Path.Combine("sub", "b.xdw"), Resources.DefaultDocumentTypeInvoice, 3000, "大阪商事", "2026-02-20");
+            this.WriteDocument("c.xdw", Resources.DefaultDocumentTypeInvoice, 500, "東京商事", "2025-05-01");
+            this.WriteDocument("d.xdw", Resources.DefaultDocumentTypeQuotation, 2000, "東京商事", "2026-02-15");
             File.WriteAllText(Path.Combine(this.dir, "notes.txt"), "plain file");
         }
 
@@ -97,16 +97,7 @@ namespace Tests
                 using (DwdisMainForm form = this.OpenForm())
                 {
                     this.SetConditions(form, "1000");
-                    SearchViewModel search = Field<SearchViewModel>(form, "searchViewModel");
-                    UserConfiguration user = Field<UserConfiguration>(form, "userConfiguration");
-
-                    // As the output button does, with the path the save dialog would return.
-                    search.WhichBottonPush = SearchViewModel.BottonPush.OutputBotton;
-                    user.ColumnTitle = new List<string>();
-                    Field<ResultViewModel>(form, "resultViewModel").UpdateColumnTitle(search.SearchConfig.OutputSetting, false);
-                    typeof(SearchViewModel).GetField("outFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(search, csv);
-                    Assert.Equal(SearchViewModel.ERROR_SUCCESS, search.StartDocInfoOut());
-                    WaitUntil(() => !form.buttonCancel.Enabled && File.Exists(csv) && File.ReadAllLines(csv).Length == 3);
+                    this.Output(form, csv);
                 }
 
                 string[] lines = File.ReadAllLines(csv, Encoding.UTF8);
@@ -116,8 +107,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 9: the bulk substitution, opened from the window over its search result, changes one
-        /// attribute's value in the found files that hold the old value and reports the count.
+        /// Job 9: after a search and a CSV export of it, the bulk substitution opened from the
+        /// window, with the attribute chosen in its list and the values typed in, changes the value
+        /// once in each found file that holds it, logging one row for each.
         /// </summary>
         [Fact]
         public void SubstitutionChangesTheValueInTheFoundFiles()
@@ -127,43 +119,40 @@ namespace Tests
                 using (DwdisMainForm form = this.OpenForm())
                 {
                     this.Search(form, "1000");
-                    bool started = false;
+                    this.Output(form, Path.Combine(this.dir, "out.csv"));
+                    DateTime started = DateTime.Now.AddSeconds(-1);
                     bool finished = false;
                     AnswerDialogs(f =>
                     {
                         var substitution = f as SubstitutionForm;
-                        if (substitution != null && !started)
+                        if (substitution != null && substitution.comboBoxAttributeName.SelectedIndex < 0)
                         {
-                            started = true;
                             substitution.comboBoxAttributeName.SelectedItem = Resources.DefaultAttributeSuppliers;
+                            Assert.True(substitution.textBoxBeforeSubstitution.Enabled);
                             substitution.textBoxBeforeSubstitution.Text = "東京商事";
                             substitution.textBoxAfterSubstitution.Text = "名古屋商事";
-                            substitution.BeginInvoke(new Action(() =>
-                            {
-                                // What "実行" does once its confirmation is answered with OK (a
-                                // message box's window loop would bring Mono's context back).
-                                SynchronizationContext.SetSynchronizationContext(new WindowContext(substitution));
-                                SubstitutionFormViewModel model = Field<SubstitutionFormViewModel>(substitution, "substitutionFormVM");
-                                int total = 0, count = 0;
-                                string name = null, value = null;
-                                model.SetSubstitutionProperty();
-                                model.MakeConfirmationMessage(ref total, ref count, ref name, ref value);
-                                Assert.Equal(1, count);
-                                substitution.UpdateDataGridView = true;
-                                model.StartSubstitution(SearchConfiguration.UTF8);
-                            }));
+                            Assert.True(substitution.buttonNext.Enabled);
+                            substitution.BeginInvoke(new Action(() => substitution.buttonNext.PerformClick()));
+                        }
+                        else if (f.GetType().Name == "MessageBoxForm" && substitution == null)
+                        {
+                            // The confirmation; the run's awaits come back through the form's
+                            // window (a message box's loop installs Mono's context of the first
+                            // window thread).
+                            SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
+                            f.DialogResult = DialogResult.OK;
                         }
                         else if (f is OutputSubstitutionForm)
                         {
                             finished = true;
                             f.Close();
                         }
-                        else if (substitution != null && finished)
-                        {
-                            substitution.Close();
-                        }
                     }, () => form.buttonSubstitution.PerformClick());
                     Assert.True(finished);
+
+                    // The run's log: its header and one row for the one file changed.
+                    string log = Directory.GetFiles(ConstData.SearchLogsPath).Single(path => File.GetLastWriteTime(path) >= started);
+                    Assert.Equal(2, File.ReadAllLines(log).Length);
                 }
 
                 Assert.Contains("名古屋商事", File.ReadAllText(Path.Combine(this.dir, "a.xdw")));
@@ -204,7 +193,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 11: saved search conditions come back in the next window.
+        /// Job 11: saved search conditions, a text condition's match kind and a date range among
+        /// them, come back in the next window, and its search finds what the saved one found.
         /// </summary>
         [Fact]
         public void SavedConditionsComeBack()
@@ -215,17 +205,25 @@ namespace Tests
                 {
                     using (DwdisMainForm form = this.OpenForm())
                     {
-                        this.SetConditions(form, "1000");
-                        form.radioButtonEitherMatch.Checked = true;
+                        this.SetSupplierAndDate(form);
+                        form.buttonSearch.PerformClick();
+                        WaitUntil(() => form.buttonSearch.Enabled);
+                        Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
                         AnswerDialogs(f => { if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes; }, () => form.buttonSaveCondition.PerformClick());
                     }
 
                     using (DwdisMainForm form = this.OpenForm())
                     {
                         Assert.Equal(Resources.DefaultDocumentTypeInvoice, form.comboBoxDocumentType.SelectedItem);
-                        Assert.Equal(Resources.DefaultAttributeMoney, form.comboBoxAttribute[0].SelectedItem);
-                        Assert.True(form.radioButtonEitherMatch.Checked);
-                        Assert.Equal(1000, Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute[0].Value);
+                        Assert.Equal(Resources.DefaultAttributeSuppliers, form.comboBoxAttribute[0].SelectedItem);
+                        Assert.Equal(Resources.DefaultAttributeDate, form.comboBoxAttribute[1].SelectedItem);
+                        List<AttributeInfos> conditions = Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute;
+                        Assert.Equal(ConstData.AnyMatch.Index, conditions[0].AdditionalValue);
+                        Assert.Equal(new DateTime(2026, 1, 1), conditions[1].Value);
+                        Assert.Equal(new DateTime(2026, 3, 31), conditions[1].AdditionalValue);
+                        form.buttonSearch.PerformClick();
+                        WaitUntil(() => form.buttonSearch.Enabled);
+                        Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
                     }
                 }
                 finally
@@ -237,7 +235,8 @@ namespace Tests
 
         /// <summary>
         /// Searching needs a folder, a document type and at least one kind of file, as
-        /// ControlEnableViewModel rules; output needs no document type.
+        /// ControlEnableViewModel rules; output needs no document type. Choosing no type takes
+        /// the previous type's condition rows away, and the window then closes without a message.
         /// </summary>
         [Fact]
         public void SearchWithoutDocumentTypeIsRefused()
@@ -246,7 +245,10 @@ namespace Tests
             {
                 using (DwdisMainForm form = this.OpenForm())
                 {
+                    this.SetSupplierAndDate(form);
                     form.comboBoxDocumentType.SelectedIndex = 0;
+                    Assert.Empty(form.tabPageCondition.Controls.OfType<UserControl>());
+                    Assert.All(Field<SearchConfiguration>(form, "searchConfiguration").Conditions.SpecifyAttribute, condition => Assert.Equal(string.Empty, condition.Name));
                     Assert.False(form.buttonSearch.Enabled);
                     Assert.True(form.buttonOutput.Enabled);
                     Assert.False(form.checkBoxNotInclude.Enabled);
@@ -259,6 +261,10 @@ namespace Tests
                     detail.CheckBoxPDF.Checked = false;
                     Assert.False(form.buttonSearch.Enabled);
                     Assert.False(form.buttonOutput.Enabled);
+
+                    var messages = new List<string>();
+                    AnswerDialogs(f => { if (f.GetType().Name == "MessageBoxForm") { messages.Add(Field<string>(f, "msgbox_text")); f.Close(); } }, () => form.Close());
+                    Assert.Empty(messages);
                 }
             });
         }
@@ -335,6 +341,46 @@ namespace Tests
             form.tabPageCondition.Controls.OfType<UserControlNumberAttribute>().Single(c => c.Visible).SetValueToTextBoxFormer(lowerAmount);
         }
 
+        /// <summary>
+        /// Invoice documents whose supplier contains 商事, dated in the first quarter of 2026.
+        /// </summary>
+        private void SetSupplierAndDate(DwdisMainForm form)
+        {
+            form.comboBoxSearchFolder.SelectedItem = this.dir;
+            form.checkBoxSearchSubFolder.Checked = true;
+            form.comboBoxDocumentType.SelectedItem = Resources.DefaultDocumentTypeInvoice;
+            form.comboBoxAttribute[0].SelectedItem = Resources.DefaultAttributeSuppliers;
+            form.comboBoxAttribute[1].SelectedItem = Resources.DefaultAttributeDate;
+            UserControlTextAttribute text = form.tabPageCondition.Controls.OfType<UserControlTextAttribute>().Single(c => c.Visible);
+            text.SetValueToTextBox("商事");
+            text.SetValueToComboBox(ConstData.AnyMatch.Index);
+            UserControlDateAttribute date = form.tabPageCondition.Controls.OfType<UserControlDateAttribute>().Single(c => c.Visible);
+            date.SetToDateTimePickerFormer(new DateTime(2026, 1, 1));
+            date.SetToDateTimePickerLatter(new DateTime(2026, 3, 31));
+        }
+
+        /// <summary>
+        /// Presses the output button, types the path into its save dialog and saves; waits for the
+        /// export to end.
+        /// </summary>
+        private void Output(DwdisMainForm form, string csv)
+        {
+            AnswerDialogs(f =>
+            {
+                if (f.GetType().Name == "DialogForm")
+                {
+                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    Func<string, object> control = name => typeof(System.Windows.Forms.FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    ((ComboBox)control("fileNameComboBox")).Text = csv;
+                    // The export's awaits come back through the window, not through the context
+                    // the dialog's loop installed.
+                    SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
+                    ((Button)control("openSaveButton")).PerformClick();
+                }
+            }, () => form.buttonOutput.PerformClick());
+            WaitUntil(() => form.buttonSearch.Enabled && File.Exists(csv));
+        }
+
         private void Search(DwdisMainForm form, string lowerAmount)
         {
             this.SetConditions(form, lowerAmount);
@@ -342,11 +388,12 @@ namespace Tests
             WaitUntil(() => form.buttonSearch.Enabled);
         }
 
-        private void WriteDocument(string name, string documentType, int amount, string supplier)
+        private void WriteDocument(string name, string documentType, int amount, string supplier, string date)
         {
             File.WriteAllText(Path.Combine(this.dir, name), string.Join("\n",
                 "SYMEDOR-DESK-DOCUMENT\t1\txdw",
                 "attr\t1\t" + Resources.OUTFILE_HEADER_DOCUMENTTYPE + "\t" + documentType,
+                "attr\t2\t" + Resources.DefaultAttributeDate + "\t" + date,
                 "attr\t0\t" + Resources.DefaultAttributeMoney + "\t" + amount,
                 "attr\t1\t" + Resources.DefaultAttributeSuppliers + "\t" + supplier,
                 "page\t\t0\t0\t0\t0\t0\t0\t\t") + "\n", new UTF8Encoding(false));

@@ -285,6 +285,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             this.Name = "DwdisMainForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DwdisMainForm_FormClosing);
             this.Load += new System.EventHandler(this.DwdisMainForm_Load);
+            this.Shown += new System.EventHandler(this.DwdisMainForm_Shown);
             this.tabControlCondition.ResumeLayout(false);
             this.tabPageCondition.ResumeLayout(false);
             this.tabPageCondition.PerformLayout();

@@ -131,13 +131,23 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         }
 
         /// <summary>
-        /// 検索条件を画面に反映する（保存された条件の復元）
+        /// 検索条件を画面に反映する（保存された条件の復元）。属性の値は入力欄のロード後に復元する
         /// </summary>
         private void reflectConditions()
         {
             this.documentTypeViewModel.SetupDocumentType();
             this.documentTypeViewModel.ReflectNotIncludeDocumentType();
             this.attributeNameViewModel.SetupAttributeName();
+            this.attributeNameViewModel.ReflectAllOrAny();
+            this.detailSettingViewModel.ReflectSearchFileType();
+            this.detailSettingViewModel.ReflectIgnoreCharType();
+        }
+
+        /// <summary>
+        /// 保存された属性の値を入力欄に復元する（入力欄のロード時の初期値を上書きするため、表示後に行う）
+        /// </summary>
+        private void reflectAttributeValues()
+        {
             for (int i = 0; i < this.comboBoxAttribute.Count && i < this.savedSearchConditions.SpecifyAttribute.Count; i++)
             {
                 AttributeInfos saved = this.savedSearchConditions.SpecifyAttribute[i];
@@ -165,10 +175,6 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                         break;
                 }
             }
-
-            this.attributeNameViewModel.ReflectAllOrAny();
-            this.detailSettingViewModel.ReflectSearchFileType();
-            this.detailSettingViewModel.ReflectIgnoreCharType();
         }
 
         #region 検索条件の入力
@@ -197,6 +203,12 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         {
             this.documentTypeViewModel.SetDocumentType();
             this.attributeNameViewModel.UpdateComboBoxAttribute();
+            // 属性名の一覧を入れ替えた各行は未選択になる（一覧の消去では選択の変更が通知されないことがある）
+            foreach (ComboBox comboBox in this.comboBoxAttribute)
+            {
+                this.comboBoxAttribute_SelectedIndexChanged(comboBox, EventArgs.Empty);
+            }
+
             this.controlEnableViewModel.EnableChange();
         }
 
@@ -294,8 +306,10 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             else
             {
                 this.resultViewModel.UpdateDataGridViewResult(false);
-                this.searchViewModel.OuputSearchList.Clear();
             }
+
+            // 置換の対象は直前の検索・出力で処理したファイルだけにする
+            this.searchViewModel.OuputSearchList.Clear();
 
             this.setRunning(true, push == SearchViewModel.BottonPush.SearchBotton ? ConstData.TextSearching : ConstData.TextOutputing);
             if (this.searchViewModel.StartDocInfoOut() != SearchViewModel.ERROR_SUCCESS)
@@ -428,6 +442,11 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         private void DwdisMainForm_Load(object sender, EventArgs e)
         {
             this.commentViewModel.ChangeInitial();
+        }
+
+        private void DwdisMainForm_Shown(object sender, EventArgs e)
+        {
+            this.reflectAttributeValues();
         }
 
         /// <summary>

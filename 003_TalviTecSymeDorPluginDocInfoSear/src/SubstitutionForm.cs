@@ -656,6 +656,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             comboBoxAttributeName.FormattingEnabled = true;
             comboBoxAttributeName.Name = "comboBoxAttributeName";
             comboBoxAttributeName.TextChanged += new System.EventHandler(comboBoxAttributeName_TextChanged);
+            comboBoxAttributeName.SelectedIndexChanged += new System.EventHandler(comboBoxAttributeName_TextChanged);
             // 
             // textBoxBeforeSubstitution
             // 
