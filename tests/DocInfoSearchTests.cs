@@ -13,6 +13,7 @@ namespace Tests
     using TalviTec.SymeDor.Plugin.DocInfoSearch;
     using TalviTec.SymeDor.Plugin.DocInfoSearch.Properties;
     using Xunit;
+    using Entry = TalviTec.SymeDor.Plugin.DocInfoEntry;
 
     /// <summary>
     /// The DocInfoSearch window tests run alone: other tests' dialog helpers answer message boxes
@@ -64,18 +65,21 @@ namespace Tests
 
         /// <summary>
         /// Job 7: a search by document type and one number condition (from 1000, no upper bound)
-        /// fills the grid with the matching files of the folder and its subfolders; closing the
-        /// window keeps their properties in the cache.
+        /// fills the grid with the matching files of the folder and its subfolders, a PDF whose
+        /// attributes DocInfoEntry wrote among them; closing the window keeps their properties in
+        /// the cache.
         /// </summary>
         [Fact]
         public void SearchByTypeAndAttributeFillsTheGrid()
         {
+            this.WritePdf("e.pdf", 1500);
+            this.WritePdf("f.pdf", 800);
             OnOwnThread(() =>
             {
                 using (DwdisMainForm form = this.OpenForm())
                 {
                     this.Search(form, "1000");
-                    Assert.Equal(new[] { "a.xdw", "b.xdw" }, FileNames(form));
+                    Assert.Equal(new[] { "a.xdw", "b.xdw", "e.pdf" }, FileNames(form));
                     form.Close();
                 }
 
@@ -397,6 +401,24 @@ namespace Tests
                 "attr\t0\t" + Resources.DefaultAttributeMoney + "\t" + amount,
                 "attr\t1\t" + Resources.DefaultAttributeSuppliers + "\t" + supplier,
                 "page\t\t0\t0\t0\t0\t0\t0\t\t") + "\n", new UTF8Encoding(false));
+        }
+
+        /// <summary>
+        /// An invoice PDF with its amount, written as DocInfoEntry registers its attributes.
+        /// </summary>
+        private void WritePdf(string name, int amount)
+        {
+            string path = Path.Combine(this.dir, name);
+            var pdf = new PdfSharp.Pdf.PdfDocument();
+            pdf.AddPage();
+            pdf.Save(path);
+            var entry = new Entry.CDocumentController();
+            Assert.Equal(0UL, entry.SetOriginalDocuments(new List<string> { path }, true));
+            Assert.Equal(0UL, entry.SetPropertySets(Entry.CDocumentController.DOC_TARGET_ORG, 0, new List<Entry.PropertyInfo>
+            {
+                new Entry.PropertyInfo { PropName = Entry.Properties.Resources.documentType, PropType = Entry.AttributeType.STRING, PropValue = Resources.DefaultDocumentTypeInvoice },
+                new Entry.PropertyInfo { PropName = Resources.DefaultAttributeMoney, PropType = Entry.AttributeType.INT, PropValue = amount },
+            }));
         }
 
         private static string[] FileNames(DwdisMainForm form)
