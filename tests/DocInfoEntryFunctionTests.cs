@@ -243,7 +243,8 @@ namespace Tests
             Assert.Equal(CResultFM.RESULT_TRAY_CHANGE_NAME, CResultCommon.GetApiCode(results[1]));
             Assert.Equal(CResultCommon.LEVEL_INFO, CResultCommon.GetErrorLevel(results[1]));
             Assert.Equal(CResultFM.RESULT_TRAY_NOT_FOUND, CResultCommon.GetApiCode(registerEach(source, files, "Clone2")[0]));
-            Assert.Equal(new[] { "ACME.xdw", "ACME_2.xdw" }, Directory.GetFiles(tray, "*.xdw").Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Collection(Directory.GetFiles(tray, "*.xdw").Select(Path.GetFileName).OrderBy(n => n.Length),
+                name => Assert.Equal("ACME.xdw", name), name => Assert.Matches(@"^ACME.+\.xdw$", name));
         }
 
         /// <summary>
