@@ -35,6 +35,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry
 				    AuthorizationManager authMgr = new AuthorizationManager();
 					m_ppvObject = Marshal.GetComInterfaceForObject(authMgr, typeof(IAuthorizationManager));
 				}
+                Marshal.AddRef(m_ppvObject);
                 ppvObject = m_ppvObject;
            }
            else
