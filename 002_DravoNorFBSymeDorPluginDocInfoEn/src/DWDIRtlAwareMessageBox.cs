@@ -30,14 +30,14 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
                 options |= MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading;
             }
 
-            // The box is shown only when no owner window is set or its handle is zero.
+            // The box is shown without an owner when no owner window is set or its handle is zero.
             if (DWDIWebAPIOperation.Owner == null || DWDIWebAPIOperation.Owner.Handle == IntPtr.Zero)
             {
                 return MessageBox.Show(text, caption, buttons, icon, defaultButton, options);
             }
 
-            // With an owner set, nothing is shown and Cancel is returned as if the user declined.
-            return DialogResult.Cancel;
+            // With an owner set, the box is shown modal to that owner window.
+            return MessageBox.Show(DWDIWebAPIOperation.Owner, text, caption, buttons, icon, defaultButton, options);
         }
 
     }
