@@ -637,6 +637,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
                     {
                         throw new Exception();
                     }
+                    authInfo.userName = baseText[0];
                     // SaveFlag must be a DWORD. Only 1 counts as set.
                     SavePasswordFlag = ((int)key.GetValue(SavePasswordFlagItem, 0)) == 1;
 
@@ -649,6 +650,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
                         {
                             throw new Exception();
                         }
+                        authInfo.password = baseText[0];
                     }
 
                     //認証ダイアログ非表示フラグを設定
