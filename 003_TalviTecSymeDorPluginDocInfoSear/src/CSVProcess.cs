@@ -104,11 +104,17 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         /// -----------------------------------------------------------------------------
         ~CSVProcess()
         {
-            // Closing in the finalizer flushes remaining buffered output if the caller never
-            // closed the stream.
+            // Output is flushed on every write, so closing here only releases the writer; the
+            // underlying file stream may already be finalized, so errors are ignored.
             if (this.outfileStream != null)
             {
-                this.outfileStream.Close();
+                try
+                {
+                    this.outfileStream.Close();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
@@ -254,6 +260,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 // The stream stays open in outfileStream for later rows; it is closed by the owner
                 // or the finalizer.
                 this.outfileStream = new StreamWriter(fileStream, outFileEncoding);
+                this.outfileStream.AutoFlush = true;
                 this.writeOutputData(this.outfileStream, string.Join(CSV_SEPARATOR, outputCilumnTitle));
                 return result;
             }
