@@ -46,7 +46,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 // The folder is created first because StreamWriter does not create missing
                 // directories.
                 string directoryPath = Path.GetDirectoryName(outputFilePath);
-                if (false == Directory.Exists(directoryPath))
+                if (false == string.IsNullOrEmpty(directoryPath) && false == Directory.Exists(directoryPath))
                 {
                     Directory.CreateDirectory(directoryPath);
                 }
