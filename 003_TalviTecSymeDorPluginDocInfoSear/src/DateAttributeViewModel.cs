@@ -164,7 +164,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         {
             try
             {
-                DateTime datePickerValue = (sender as DateTimePicker).Value;
+                DateTime datePickerValue = (sender as DateTimePicker).Value.Date;
                 DateTime oldDate = new System.DateTime();
 
                 // The new start date is accepted only when the stored end date converts and is not
