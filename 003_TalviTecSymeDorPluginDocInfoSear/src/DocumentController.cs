@@ -34,7 +34,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
 			private struct SHFILEINFO
 		{
 			public IntPtr hIcon;
-			public IntPtr iIcon;
+			public int iIcon;
 			public uint dwAttributes;
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
 			public string szDisplayName;

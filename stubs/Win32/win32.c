@@ -407,10 +407,9 @@ API BOOL ChangeClipboardChain(HWND remove, HWND next)
 
 /* ---- shell32 ----------------------------------------------------------------------------- */
 
-/* The caller's layout: iIcon is pointer-sized there, as on the 32-bit builds it was made for. */
 typedef struct {
     void *hIcon;
-    intptr_t iIcon;
+    int iIcon;
     DWORD dwAttributes;
     WCHAR szDisplayName[260];
     WCHAR szTypeName[80];
