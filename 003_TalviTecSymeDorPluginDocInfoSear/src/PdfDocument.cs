@@ -534,7 +534,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                     case (int)DIEAttrType.DateValue:
                         // Dates are stored as plain text in yyyy/MM/dd form, so the time of day is
                         // dropped.
-                        strVal = ((DateTime)attVal).ToString("yyyy/MM/dd");
+                        strVal = ((DateTime)attVal).ToString("yyyy'/'MM'/'dd");
                         break;
                     case (int)DIEAttrType.IntegerValue:
                         strVal = ((int)attVal).ToString();
