@@ -66,8 +66,8 @@ namespace Tests
         /// <summary>
         /// Job 7: a search by document type and one number condition (from 1000, no upper bound)
         /// fills the grid with the matching files of the folder and its subfolders, a PDF whose
-        /// attributes DocInfoEntry wrote among them; closing the window keeps their properties in
-        /// the cache.
+        /// attributes DocInfoEntry wrote among them; excluding the type finds the other type's
+        /// files instead. Closing the window keeps their properties in the cache.
         /// </summary>
         [Fact]
         public void SearchByTypeAndAttributeFillsTheGrid()
@@ -80,6 +80,11 @@ namespace Tests
                 {
                     this.Search(form, "1000");
                     Assert.Equal(new[] { "a.xdw", "b.xdw", "e.pdf" }, FileNames(form));
+
+                    form.checkBoxNotInclude.Checked = true;
+                    form.buttonSearch.PerformClick();
+                    WaitUntil(() => form.buttonSearch.Enabled);
+                    Assert.Equal(new[] { "d.xdw" }, FileNames(form));
                     form.Close();
                 }
 

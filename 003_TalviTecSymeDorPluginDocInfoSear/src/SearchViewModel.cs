@@ -1076,7 +1076,10 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                     //指定の文書種類を含まない場合
                     else
                     {
-                        jumpToSetAttri = true;
+                        if (String.Compare(SearchConfig.Conditions.SpecifyDocumentType, sourceDocType, false) != 0)
+                        {
+                            jumpToSetAttri = true;
+                        }
                     }
 
                     if (jumpToSetAttri)
@@ -1803,6 +1806,12 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             {
                 //ファイルアクセス例外
                 returnValue = ERROR_WRITE_FAULT;
+                return returnValue;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                //アクセス権限例外
+                returnValue = ERROR_ACCESS_DENIED;
                 return returnValue;
             }
         }
