@@ -717,11 +717,11 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         /// </summary>
         private void updateReplacementStatus()
         {
-            // Called from the worker thread. Invoke blocks the worker until the label has been
-            // updated on the UI thread.
+            // Called from the worker thread. BeginInvoke queues the label update on the UI thread
+            // without blocking the worker.
             if (this.SubstitutionForm.InvokeRequired)
             {
-                this.SubstitutionForm.Invoke(new DelegateUpdateText(updateReplacementStatus));
+                this.SubstitutionForm.BeginInvoke(new DelegateUpdateText(updateReplacementStatus));
                 return;
             }
 
