@@ -119,7 +119,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             ButtonName             = src.ButtonName;
             SelectDocumentTypeName = src.SelectDocumentTypeName;
 
-            // NotPreviewDocument is not copied and stays false.
+            // NotPreviewDocument is copied from src.
+            NotPreviewDocument     = src.NotPreviewDocument;
             RegistDestination      = src.RegistDestination;
             RootFolder             = src.RootFolder;
             
