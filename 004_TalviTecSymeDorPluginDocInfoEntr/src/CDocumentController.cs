@@ -182,6 +182,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             // indexes of earlier documents stay the same.
             if (clear)
             {
+                CancelCreateXdwFromPdf();
                 //Reserved for clear list document numbers
                 OrgDocument.Clear();
                 CopyDocument.Clear();
@@ -1194,6 +1195,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             resFunc = takeOutProperties(index, document, ref documentTypeName, ref propertyList);
             if (resFunc != 0)
             {
+                document.CloseDocument();
                 return resFunc;
             }
 
