@@ -892,9 +892,15 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                     xmlInputStream = xmlCosStream.getUnfilteredStream();
                     if ( xmlInputStream != null )
                     {
-                        // Reads only as many bytes as available() reports in one read call.
-                        buf = new Byte[xmlInputStream.available()];
-                        xmlInputStream.read(buf);
+                        // Reads the whole stream in chunks until its end is reached.
+                        ByteArrayOutputStream byteOut = new ByteArrayOutputStream();
+                        Byte[] chunk = new Byte[4096];
+                        int readLen;
+                        while ((readLen = xmlInputStream.read(chunk)) != -1)
+                        {
+                            byteOut.write(chunk, 0, readLen);
+                        }
+                        buf = byteOut.toByteArray();
                     }
 
                     if ( buf != null )

@@ -51,6 +51,11 @@ namespace java.io
             stream.Write(b, 0, b.Length);
         }
 
+        public void write(byte[] b, int off, int len)
+        {
+            stream.Write(b, off, len);
+        }
+
         public byte[] toByteArray()
         {
             return stream.ToArray();
