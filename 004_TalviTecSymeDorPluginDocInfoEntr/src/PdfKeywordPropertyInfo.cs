@@ -197,9 +197,9 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         {
             DateTime ret;
 
-            // With a null format provider, the parse uses the current culture; because the format
-            // is all digits, a calendar that is not Gregorian could still change the result.
-            if (!DateTime.TryParseExact(propertyValue, fxqrDateFormat, null,
+            // The parse uses the invariant culture, so the Gregorian calendar is always applied
+            // whatever the current culture is.
+            if (!DateTime.TryParseExact(propertyValue, fxqrDateFormat, System.Globalization.CultureInfo.InvariantCulture,
                 System.Globalization.DateTimeStyles.None, out ret))
             {
                 // notify the error if an exception occurred in the conversion
