@@ -744,8 +744,8 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel
             // This tracks whether this call still holds the lock it took, so the finally block
             // releases it only in that case.
             bool isLocked = false;
-            // This invoker is local and is never stored in the field. SetUserCanceled reaches the
-            // invoker that the GetFileProperty call below stores, not this one.
+            // This invoker is local. It is stored in the field after the GetFileProperty call
+            // below, so SetUserCanceled reaches it during the download.
             WFWebAPICommunicationModel.WorkingFolderWebAPIInvoker serviceProxy = null;
             try
             {
@@ -785,6 +785,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.wfolderCommunicationModel
                 // afterwards for the local file time. This call replaces the shared invoker field,
                 // and any failure is rethrown as a COMException.
                 GetFileProperty(checkInfo, options, strSrcObjectId,  out fileProp);
+                this.mWebApiInvoker = serviceProxy;
 
                 // The target path comes from the destination path alone. The new file name is
                 // returned through strNewName.
