@@ -2,8 +2,10 @@ namespace Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Text;
+    using System.Threading;
     using PdfSharp.Pdf.IO;
     using TalviTec.SymeDor.Plugin.DocInfoEntry;
     using TalviTec.SymeDor.Plugin.DocInfoSearch;
@@ -90,11 +92,21 @@ namespace Tests
         public void EntryWritesAttributesThatSearchReadsBack()
         {
             string path = this.MakePdf("a.pdf", d => d.Info.Title = "表題");
-            Write(path,
-                "金額", AttributeType.INT, 1200,
-                "期日", AttributeType.DATE, new DateTime(2024, 1, 31, 15, 30, 0),
-                "確認", AttributeType.BOOL, true,
-                "件名", AttributeType.STRING, "請求書");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            // A culture whose date separator is not a slash still writes the date with slashes.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Write(path,
+                    "金額", AttributeType.INT, 1200,
+                    "期日", AttributeType.DATE, new DateTime(2024, 1, 31, 15, 30, 0),
+                    "確認", AttributeType.BOOL, true,
+                    "件名", AttributeType.STRING, "請求書");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             var properties = new List<CustomAttribute>();
             var special = new SearchAttribute();

@@ -797,7 +797,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                     case AttributeType.DATE:
                         // Dates are stored as text in year/month/day form only, so time of day is
                         // lost.
-                        attValTmp = ((System.DateTime)attVal).ToString("yyyy/MM/dd");
+                        attValTmp = ((System.DateTime)attVal).ToString("yyyy'/'MM'/'dd");
                         break;
                     case AttributeType.DOUBLE:
                         attValTmp = attVal.ToString();
