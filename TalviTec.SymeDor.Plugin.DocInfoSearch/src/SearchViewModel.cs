@@ -204,20 +204,20 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 {
                     switch (objectType)
                     {
-                        case 2: // 日付
+                        case CustomAttribute.TYPE_DATE: // 日付
                             // The type codes are 0 integer, 1 and 5 string, 2 date, 3 boolean, and
                             // 4 untyped. An unknown code, or a value that cannot be cast to the
                             // type its code implies, gives an empty string through the catch.
                             convStr = ((DateTime)objectValue).ToString("yyyy/MM/dd");
                             break;
-                        case 0: // 整数
+                        case CustomAttribute.TYPE_INT: // 整数
                             convStr = ((Int32)objectValue).ToString();
                             break;
-                        case 1: // 文字列
-                        case 5: // 連番
+                        case CustomAttribute.TYPE_TEXT: // 文字列
+                        case CustomAttribute.TYPE_PDFTEXT: // PDFのテキスト
                             convStr = (string)objectValue;
                             break;
-                        case 3: // 真偽値
+                        case CustomAttribute.TYPE_BOOL: // 真偽値
                             if ((bool)objectValue == true)
                             {
                                 convStr = "true";
@@ -227,7 +227,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                                 convStr = "false";
                             }
                             break;
-                        case 4: // 型なし
+                        case CustomAttribute.TYPE_OTHER: // 型なし
                             convStr = objectValue.ToString();
                             break;
                         default:

@@ -207,7 +207,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         {
             // テキストボックスの場合とその他
             // 1:文字列型,0:ファイル名(ここはありえないけど)
-            if (this.substitutionFormVM.AttributeType == 1 || this.substitutionFormVM.AttributeType == 0)
+            if (this.substitutionFormVM.AttributeType == CustomAttribute.TYPE_TEXT || this.substitutionFormVM.AttributeType == CustomAttribute.TYPE_INT)
             {
                 // Next is enabled first and each failing rule then disables it, so a rule added
                 // later can only block, never unblock. For an AttributeType outside 0 to 3 the
@@ -234,7 +234,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             }
 
             // 日付型の場合
-            if (this.substitutionFormVM.AttributeType == 2)
+            if (this.substitutionFormVM.AttributeType == CustomAttribute.TYPE_DATE)
             {
                 buttonNext.Enabled = true;
                 // DateTime equality compares full ticks, time included. Both pickers are reset to
@@ -246,7 +246,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             }
 
             // ラジオボタンの場合
-            if (this.substitutionFormVM.AttributeType == 3)
+            if (this.substitutionFormVM.AttributeType == CustomAttribute.TYPE_BOOL)
             {
                 buttonNext.Enabled = true;
 
@@ -482,17 +482,17 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 comboBoxAttributeName.Visible = false;
                 // Only the input set for the given type is hidden; inputs of other types are left
                 // as they are.
-                if (attributeType == 1 || attributeType == 0)
+                if (attributeType == CustomAttribute.TYPE_TEXT || attributeType == CustomAttribute.TYPE_INT)
                 {
                     textBoxBeforeSubstitution.Visible = false;
                     textBoxAfterSubstitution.Visible = false;
                 }
-                else if (attributeType == 2)
+                else if (attributeType == CustomAttribute.TYPE_DATE)
                 {
                     dateTimeBeforeSubstitution.Visible = false;
                     dateTimeAfterSubstitution.Visible = false;
                 }
-                else if (attributeType == 3)
+                else if (attributeType == CustomAttribute.TYPE_BOOL)
                 {
                     groupBoxBefore.Visible = false;
                     groupBoxAfter.Visible = false;
@@ -540,7 +540,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 buttonCancel.Visible = true;
                 buttonCancel.Enabled = true;
 
-                if (attributeType == 1 || attributeType == 0)
+                if (attributeType == CustomAttribute.TYPE_TEXT || attributeType == CustomAttribute.TYPE_INT)
                 {
                     textBoxBeforeSubstitution.Enabled = true;
                     textBoxBeforeSubstitution.Visible = true;
@@ -549,7 +549,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                     textBoxAfterSubstitution.Visible = true;
                     textBoxAfterSubstitution.Clear();
                 }
-                else if (attributeType == 2)
+                else if (attributeType == CustomAttribute.TYPE_DATE)
                 {
                     dateTimeBeforeSubstitution.Enabled = true;
                     dateTimeBeforeSubstitution.Visible = true;
@@ -558,7 +558,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                     dateTimeAfterSubstitution.Visible = true;
                     dateTimeAfterSubstitution.Value = DateTime.Now.Date;
                 }
-                else if (attributeType == 3)
+                else if (attributeType == CustomAttribute.TYPE_BOOL)
                 {
                     groupBoxBefore.Visible = true;
                     groupBoxAfter.Visible = true;

@@ -350,7 +350,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
 
             // Integer values are taken only when both boxes parse as Int32. Otherwise the values
             // and texts from the previous call remain.
-            if (AttributeType == 0)
+            if (AttributeType == CustomAttribute.TYPE_INT)
             {
                 int beforeValue, afterValue;
                 if (Int32.TryParse(this.SubstitutionForm.textBoxBeforeSubstitution.Text, out beforeValue) &&
@@ -362,7 +362,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                     AfterAttributeText = this.SubstitutionForm.textBoxAfterSubstitution.Text;
                 }
             }
-            else if (AttributeType == 2)
+            else if (AttributeType == CustomAttribute.TYPE_DATE)
             {
                 BeforeAttributeValue = this.SubstitutionForm.dateTimeBeforeSubstitution.Value;
                 AfterAttributeValue = this.SubstitutionForm.dateTimeAfterSubstitution.Value;
@@ -371,7 +371,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
                 BeforeAttributeText = this.SubstitutionForm.dateTimeBeforeSubstitution.Value.ToLongDateString();
                 AfterAttributeText = this.SubstitutionForm.dateTimeAfterSubstitution.Value.ToLongDateString();
             }
-            else if (AttributeType == 3)
+            else if (AttributeType == CustomAttribute.TYPE_BOOL)
             {
                 if (this.SubstitutionForm.radioButtonBeforeTrue.Checked)
                 {
@@ -412,7 +412,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
         public bool ChangeTextBoxText(string text)
         {
             // Type 0 is validated as a number; every other type uses the text check.
-            if (AttributeType == 0)
+            if (AttributeType == CustomAttribute.TYPE_INT)
             {
                 return checkTextValue.TextBoxNumberValueValidating(text);
             }
@@ -559,15 +559,15 @@ namespace TalviTec.SymeDor.Plugin.DocInfoSearch
             {
                 // The type codes match SetSubstitutionProperty: 0 integer, 2 date, 3 boolean,
                 // anything else text. Any exception counts as a mismatch.
-                if (AttributeType == 0)
+                if (AttributeType == CustomAttribute.TYPE_INT)
                 {
                     ret = compareAttributeValue.Int32IsEquals(targetValue, this.BeforeAttributeValue);
                 }
-                else if (AttributeType == 2)
+                else if (AttributeType == CustomAttribute.TYPE_DATE)
                 {
                     ret = compareAttributeValue.DateEquals(targetValue, this.BeforeAttributeValue);
                 }
-                else if (AttributeType == 3)
+                else if (AttributeType == CustomAttribute.TYPE_BOOL)
                 {
                     ret = compareAttributeValue.BoolEqual(targetValue, this.BeforeAttributeValue, this.AfterAttributeValue);
                 }
