@@ -128,14 +128,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         public ulong ReadUserConfig(string readFilePath)
         {
             //戻り値取得用
-            ulong iRet = (ulong)0;
+            ulong iRet = 0;
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Start filepath={0}", readFilePath));
 
             //引数エラーチェック
             if (String.IsNullOrEmpty(readFilePath))
             {
-                iRet = (ulong)CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, (int)0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return iRet;
             }
@@ -170,19 +170,19 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             catch (FileNotFoundException e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, e.HResult);
             }
             catch (IOException e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, e.HResult);
             }
             catch (UnauthorizedAccessException e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, e.HResult);
             }
             catch (Exception e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, e.HResult);
             }
 
             if (iRet != (ulong)(0))
@@ -202,7 +202,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             catch (XmlException e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_COMMON_FAIL, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_COMMON_FAIL, e.HResult);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Raad UserConfig Infomation(xml) Error."));
                 if (sr != null)
                 {
@@ -260,14 +260,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         public ulong WriteUserConfig(string writeFilePath)
         {
             //戻り値取得用
-            ulong iRet = (ulong)0;
+            ulong iRet = 0;
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Start filepath={0}", writeFilePath));
 
             //引数エラーチェック
             if (String.IsNullOrEmpty(writeFilePath))
             {
-                iRet = (ulong)CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, (int)0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return iRet;
             }
@@ -293,7 +293,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             catch (DirectoryNotFoundException e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_PATH_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_PATH_NOT_FOUND, e.HResult);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Wrire UserConfig Infomation(xml) Error."));
                 if (sw != null)
                 {
@@ -303,7 +303,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             }
             catch (Exception e)
             {
-                iRet = (ulong)CResultUC.Create((int)1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_PATH_NOT_FOUND, (int)e.HResult);
+                iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_PATH_NOT_FOUND, e.HResult);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Wrire UserConfig Infomation(xml) Error."));
                 if (sw != null)
                 {
@@ -357,14 +357,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         {
             // This is the result when no type has the given name. The first type whose name
             // matches exactly is used.
-            ulong iRet = CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, (int)0);
+            ulong iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, 0);
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Start docTypeName={0}", docTypeName));
 
             //引数エラーチェック
             if (String.IsNullOrEmpty(docTypeName))
             {
-                iRet = (ulong)CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, (int)0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return (iRet);
             }
@@ -385,7 +385,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 
                     DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("End"));
 
-                    return (ulong)0;
+                    return 0;
                 }
             }
 
@@ -402,14 +402,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// <returns>リターンコード</returns>
         public ulong getDirRuleList(string docTypeName, ref DirRuleList dirRuleList)
         {
-            ulong iRet = CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, (int)0);
+            ulong iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, 0);
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Start docTypeName={0}", docTypeName));
 
             //引数エラーチェック
             if (String.IsNullOrEmpty(docTypeName))
             {
-                iRet = (ulong)CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, (int)0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return (iRet);
             }
@@ -421,7 +421,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                     // The caller's dirRuleList.dr must be at least as long as this type's rule
                     // array, which is 4 for a default DirRuleList. Otherwise CopyTo throws.
                     d.SortDlrRule.dr.CopyTo(dirRuleList.dr, 0);
-                    iRet = (ulong)0;
+                    iRet = 0;
 
                     DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("End"));
 
@@ -442,14 +442,14 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
         /// <returns>リターンコード</returns>
         public ulong getFileRuleList(string docTypeName, ref FileRuleList fileRuleList)
         {
-            ulong iRet = CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, (int)0);
+            ulong iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_FAIL, 0);
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Start docTypeName={0}", docTypeName));
 
             //引数エラーチェック
             if (String.IsNullOrEmpty(docTypeName))
             {
-                iRet = (ulong)CResultUC.Create((int)0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, (int)0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return (iRet);
             }
@@ -463,7 +463,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                     // FileRuleList.
                     d.SortFileRule.dr.CopyTo(fileRuleList.dr, 0);
                     fileRuleList.strSeparateWord = d.SortFileRule.strSeparateWord;
-                    iRet = (ulong)0;
+                    iRet = 0;
 
                     DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("End"));
 
@@ -614,7 +614,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             //引数エラーチェック
             if (string.IsNullOrEmpty(filePath))
             {
-                iRet = (ulong)CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
+                iRet = CResultUC.Create(0, CResultCommon.MODID_COMMON, (int)CResultCommon.RESULT.RET_ARGUMENT_ERROR, 0);
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Argument Enpty Error."));
                 return iRet;
             }
@@ -636,7 +636,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 }
                 catch (Exception e)
                 {
-                    iRet = (ulong)CResultUC.Create((int)0, (int)CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FAIL, e.HResult);
+                    iRet = CResultUC.Create(0, (int)CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FAIL, e.HResult);
                     DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Make Backup File Error."));
                     return iRet;
                 }
