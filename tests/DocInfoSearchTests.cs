@@ -64,7 +64,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 7: a search by document type and one number condition (from 1000, no upper bound)
+        /// A search by document type and one number condition (from 1000, no upper bound)
         /// fills the grid with the matching files of the folder and its subfolders, a PDF whose
         /// attributes DocInfoEntry wrote among them; excluding the type finds the other type's
         /// files instead. Closing the window keeps their properties in the cache.
@@ -95,7 +95,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 8: the CSV output holds the same rows as the grid, after its header.
+        /// The CSV output holds the same rows as the grid, after its header.
         /// </summary>
         [Fact]
         public void CsvOutputHoldsTheFoundRows()
@@ -116,7 +116,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 9: after a search and a CSV export of it, the bulk substitution opened from the
+        /// After a search and a CSV export of it, the bulk substitution opened from the
         /// window, with the attribute chosen in its list and the values typed in, changes the value
         /// once in each found file that holds it, logging one row for each.
         /// </summary>
@@ -171,7 +171,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 10: columns and encoding chosen in the options window change the grid's columns and
+        /// Columns and encoding chosen in the options window change the grid's columns and
         /// the output encoding.
         /// </summary>
         [Fact]
@@ -202,7 +202,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 11: saved search conditions, a text condition's match kind and a date range among
+        /// Saved search conditions, a text condition's match kind and a date range among
         /// them, come back in the next window, and its search finds what the saved one found.
         /// </summary>
         [Fact]
