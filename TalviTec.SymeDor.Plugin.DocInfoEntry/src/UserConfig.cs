@@ -5,8 +5,8 @@
  *  
  */
 using System.Collections.Generic;
-using System.IO;
 using System.Xml.Serialization;
+using TalviTec.SymeDor.Plugin.DocInfoEntry.Common;
 
 namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 {
@@ -81,7 +81,8 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             this.BIsImageView = srcConfig.BIsImageView;
             this.IViewPoint = srcConfig.IViewPoint;
             // PreviewSetting is copied into a separate object, like the other nested settings.
-            this.PreviewSetting = CopyPreviewSetting(srcConfig.PreviewSetting);
+            CustomXmlSerializer serializer = new CustomXmlSerializer();
+            this.PreviewSetting = serializer.GetInstance<PreviewSetting>(serializer.GetText(srcConfig.PreviewSetting));
             this.StrUserLogOputPath = srcConfig.StrUserLogOputPath;
             int c = 0;
             // Indexing the source by position assumes it also holds at least 10 entries and none
@@ -100,21 +101,6 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
             // as in the source.
             this.ButtonInformations = new List<ButtonInformation>(srcConfig.ButtonInformations);
             this.OCRSetting = new OCRSetting(srcConfig.OCRSetting);  // ver2.2
-        }
-
-        private static PreviewSetting CopyPreviewSetting(PreviewSetting src)
-        {
-            if (src == null)
-            {
-                return null;
-            }
-            XmlSerializer serializer = new XmlSerializer(typeof(PreviewSetting));
-            using (MemoryStream ms = new MemoryStream())
-            {
-                serializer.Serialize(ms, src);
-                ms.Position = 0;
-                return (PreviewSetting)serializer.Deserialize(ms);
-            }
         }
 
         /// <summary>
