@@ -117,7 +117,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 }
             }
             // This always returns 0; nothing in this method reports failure.
-            return (ulong)(0);
+            return 0;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
                 iRet = CResultUC.Create(1, CResultCommon.MODID_USERCONF, (int)CResultCommon.RESULT.RET_FILE_NOT_FOUND, e.HResult);
             }
 
-            if (iRet != (ulong)(0))
+            if (iRet != 0)
             {
                 DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("Raad UserConfig File Error."));
                 return iRet;
@@ -344,7 +344,7 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry
 
             DevLog.WriteInfo(DevLog.ModSetInfo, string.Format("End"));
 
-            return (ulong)(0);
+            return 0;
         }
 
         /// <summary>
