@@ -100,9 +100,9 @@ namespace TalviTec.SymeDor.Plugin.DocInfoEntry.Common
                 return Error.INVALIDARG;
             }
 
-            // Tries the managed toolkit first, always with 1 and 1 rather than nPage and
-            // ocrEngine. Every result except ACCESSDENIED, success included, is returned as is.
-            ret = Xdwapi.XDW_ApplyOcr(XdwDocHandle, 1, 1, ocrOption);
+            // Tries the managed toolkit first. Every result except ACCESSDENIED, success included,
+            // is returned as is.
+            ret = Xdwapi.XDW_ApplyOcr(XdwDocHandle, nPage, ocrEngine, ocrOption);
             if (ret != Error.ACCESSDENIED)
             {
                 return ret;
