@@ -134,8 +134,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
                         // Stop processing if the user cancels.
                         if (wfProgressFormController.IsCancel)
                         {
-                            // Returning here leaves the progress form open; only the success path
-                            // closes it.
+                            wfProgressFormController.CloseProgressForm();
                             return ErrorCancelled;
                         }
 
@@ -175,6 +174,7 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
                 // Stop processing if the user cancels.
                 if (wfProgressFormController.IsCancel)
                 {
+                    wfProgressFormController.CloseProgressForm();
                     return ErrorCancelled;
                 }
 
@@ -191,8 +191,9 @@ namespace DravoNor.FB.SymeDor.Plugin.DocInfoEntry.Custom.WorkingFolder
             }
             catch (Exception e)
             {
-                // The caller gets the exception's HRESULT; the progress form was closed by the
-                // operation when it showed its message.
+                // The caller gets the exception's HRESULT. The progress form is closed here, as the
+                // operation closes it only when it shows its message, not after a cancel.
+                wfProgressFormController.CloseProgressForm();
                 iResult = e.HResult;
                 msg = DWDIWebAPIOperation.ErrorMsg;
                 return (int)iResult;
